@@ -12,6 +12,16 @@ namespace PMWarehouseWrapper
         private string m_sType;
         private string m_sDefaultValue;
 
+        /// <summary>
+        /// Copies the three strings of a native InputInfo.
+        /// </summary>
+        internal unsafe InputInfoM(InputInfo* pInput)
+        {
+            m_sName = StudyInfoM.GetString((std.cu*)pInput);
+            m_sType = StudyInfoM.GetString((std.cu*)((byte*)pInput + 24));
+            m_sDefaultValue = StudyInfoM.GetString((std.cu*)((byte*)pInput + 48));
+        }
+
         public string Name
         {
             get
@@ -37,8 +47,8 @@ namespace PMWarehouseWrapper
         }
     }
     /// <summary>
-    /// Read-only view of one study; every member is a getter over a private field, and none of them
-    /// is set in this file.
+    /// Read-only view of one study; every member is a getter over a private field, set by the
+    /// constructor from a native StudyInfo.
     /// </summary>
     public class StudyInfoM
     {
@@ -62,6 +72,65 @@ namespace PMWarehouseWrapper
         private List<StudyInfoM> m_callees;
         private List<StudyInfoM> m_callers;
         private List<InputInfoM> m_inputs;
+
+        /// <summary>
+        /// Copies a native StudyInfo. It is entered in made before its Callees and Callers are
+        /// made, so that each native StudyInfo gives one StudyInfoM, and studies that call one
+        /// another end the recursion.
+        /// </summary>
+        internal unsafe StudyInfoM(StudyInfo* pStudy, Dictionary<IntPtr, StudyInfoM> made)
+        {
+            made.Add((IntPtr)pStudy, this);
+            m_sName = GetString((std.cu*)pStudy);
+            m_sSourceCode = GetString((std.cu*)((byte*)pStudy + 24));
+            m_sDate = GetString((std.cu*)((byte*)pStudy + 48));
+            m_sTime = GetString((std.cu*)((byte*)pStudy + 72));
+            m_sNotes = GetString((std.cu*)((byte*)pStudy + 96));
+            m_wWHType = (uint)Module1.GetStudyType(pStudy);
+            m_bIsProtected = Module1.IsProtected(pStudy);
+            m_bIsTokenOnly = Module1.IsTokenOnly(pStudy);
+            m_bVerified = Module1.IsVerified(pStudy);
+            m_Buy = Module1.IsBuy(pStudy);
+            m_Sell = Module1.IsSell(pStudy);
+            m_Short = Module1.IsShort(pStudy);
+            m_Cover = Module1.IsCover(pStudy);
+            m_iReturnType = Module1.GetReturnType(pStudy);
+            m_id = Module1.GetId(pStudy);
+            m_bUsesOpenNextBar = Module1.GetExtraFlag(pStudy);
+            m_callees = GetStudies(Module1.GetSubStudies(pStudy), made);
+            m_callers = GetStudies(Module1.GetRelatedStudies(pStudy), made);
+            m_inputs = new List<InputInfoM>();
+            std.cv* pInputs = Module1.GetInputs(pStudy);
+            for (uint i = 0; i < Module1.GetInputCount(pInputs); i++)
+            {
+                m_inputs.Add(new InputInfoM(Module1.GetInputAt(pInputs, i)));
+            }
+        }
+
+        /// <summary>
+        /// The studies of a native vector, in its order, each made once within made.
+        /// </summary>
+        internal static unsafe List<StudyInfoM> GetStudies(std.cw* pStudies, Dictionary<IntPtr, StudyInfoM> made)
+        {
+            List<StudyInfoM> studies = new List<StudyInfoM>();
+            for (uint i = 0; i < Module1.GetStudyCount(pStudies); i++)
+            {
+                StudyInfo* pStudy = Module1.GetStudyAt(pStudies, i);
+                StudyInfoM study;
+                if (!made.TryGetValue((IntPtr)pStudy, out study))
+                {
+                    study = new StudyInfoM(pStudy, made);
+                }
+                studies.Add(study);
+            }
+            return studies;
+        }
+
+        internal static unsafe string GetString(std.cu* pString)
+        {
+            std.at begin = default;
+            return new string(Module1.GetStringIteratorPtr(Module1.StringBegin(pString, &begin)), 0, (int)*Module1.GetStringSizePtr((std.dt*)pString));
+        }
 
 
         public string Name
@@ -247,6 +316,28 @@ namespace PMWarehouseWrapper
         private unsafe WHManager* m_pWarehouse;
 
         /// <summary>
+        /// Opens the default warehouse and loads the studies of every kind.
+        /// </summary>
+        internal unsafe WarehouseIf()
+        {
+            m_pWarehouse = Module1.CreateWHManager();
+        }
+
+        /// <summary>
+        /// The studies of one kind, in the order of its vector. A kind that GetPortfolios does not
+        /// list gives none.
+        /// </summary>
+        public unsafe IEnumerable<StudyInfoM> GetStudies(uint nWHType)
+        {
+            std.cw* pStudies = Module1.GetPortfolios(m_pWarehouse, (int)nWHType);
+            if (pStudies == null)
+            {
+                return new List<StudyInfoM>();
+            }
+            return StudyInfoM.GetStudies(pStudies, new Dictionary<IntPtr, StudyInfoM>());
+        }
+
+        /// <summary>
         /// Goes through the native pointer with no null check, so it must only be called while the
         /// pointer is valid.
         /// </summary>
@@ -259,6 +350,21 @@ namespace PMWarehouseWrapper
         /// Both the explicit Dispose and the finalizer route here, and CleanUp runs whatever the
         /// disposing flag says, so it may run a second time and must tolerate that.
         /// </summary>
+        /// <summary>
+        /// Releases every study, closes the warehouse and frees the manager; with no manager held
+        /// it does nothing.
+        /// </summary>
+        private unsafe void CleanUp()
+        {
+            if (m_pWarehouse != null)
+            {
+                Module1.ReleaseAllPrograms(m_pWarehouse);
+                Module1.Disconnect(m_pWarehouse);
+                Module1.delete(m_pWarehouse, 116u);
+                m_pWarehouse = null;
+            }
+        }
+
         protected virtual void Dispose(bool disposing)
         {
             CleanUp();
