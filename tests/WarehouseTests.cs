@@ -159,14 +159,12 @@ namespace PMWarehouseWrapper.Tests
             }
         }
 
-        [Fact]
-        public void Dispose_ClosesTheWarehouseAndASecondCallDoesNothing()
+        /// <summary>
+        /// A closed warehouse library reads the setting again at the next open, so a wrapper
+        /// opened on an empty folder then finds no strategies.
+        /// </summary>
+        private void AssertTheWarehouseWasClosed()
         {
-            WarehouseIf warehouse = new WarehouseIf();
-            warehouse.Dispose();
-            warehouse.Dispose();
-
-            // The closed library reads the setting again at the next open.
             string other = Path.Combine(m_sFolder, "other");
             Directory.CreateDirectory(other);
             Environment.SetEnvironmentVariable("PMWAREHOUSE_DIR", other);
@@ -174,6 +172,16 @@ namespace PMWarehouseWrapper.Tests
             {
                 Assert.Empty(reopened.GetStudies(2));
             }
+        }
+
+        [Fact]
+        public void Dispose_ClosesTheWarehouseAndASecondCallDoesNothing()
+        {
+            WarehouseIf warehouse = new WarehouseIf();
+            warehouse.Dispose();
+            warehouse.Dispose();
+
+            AssertTheWarehouseWasClosed();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -189,13 +197,7 @@ namespace PMWarehouseWrapper.Tests
             GC.Collect();
             GC.WaitForPendingFinalizers();
 
-            string other = Path.Combine(m_sFolder, "other");
-            Directory.CreateDirectory(other);
-            Environment.SetEnvironmentVariable("PMWAREHOUSE_DIR", other);
-            using (WarehouseIf reopened = new WarehouseIf())
-            {
-                Assert.Empty(reopened.GetStudies(2));
-            }
+            AssertTheWarehouseWasClosed();
         }
     }
 }
