@@ -660,31 +660,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The same walk as ban, over the map's 44-byte nodes.
+	/// The same walk as ban: the map's 44-byte nodes keep their links, colour and nil mark at the
+	/// offsets of the tree's.
 	/// </summary>
 	internal static unsafe void bco(std.kh* h)
 	{
-		std.ki* node = GetMapNode(h);
-		if (*(sbyte*)((byte*)node + 13) != 0)
-		{
-			return;
-		}
-		std.ki* next = (std.ki*)(*(int*)((byte*)node + 8));
-		if (*(sbyte*)((byte*)next + 13) == 0)
-		{
-			while (*(sbyte*)((byte*)(*(int*)next) + 13) == 0)
-			{
-				next = (std.ki*)(*(int*)next);
-			}
-		}
-		else
-		{
-			while (*(sbyte*)((byte*)(next = (std.ki*)(*(int*)((byte*)node + 4))) + 13) == 0 && *(int*)((byte*)next + 8) == (int)node)
-			{
-				node = next;
-			}
-		}
-		*(std.ki**)h = next;
+		ban((std.mg*)h);
 	}
 
 	/// <summary>
