@@ -347,10 +347,6 @@ namespace PMWarehouseWrapper
         }
 
         /// <summary>
-        /// Both the explicit Dispose and the finalizer route here, and CleanUp runs whatever the
-        /// disposing flag says, so it may run a second time and must tolerate that.
-        /// </summary>
-        /// <summary>
         /// Releases every study, closes the warehouse and frees the manager; with no manager held
         /// it does nothing.
         /// </summary>
@@ -365,6 +361,10 @@ namespace PMWarehouseWrapper
             }
         }
 
+        /// <summary>
+        /// Both the explicit Dispose and the finalizer route here, and CleanUp runs whatever the
+        /// disposing flag says, so it may run a second time and must tolerate that.
+        /// </summary>
         protected virtual void Dispose(bool disposing)
         {
             CleanUp();
