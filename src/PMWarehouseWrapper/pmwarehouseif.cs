@@ -347,14 +347,13 @@ namespace PMWarehouseWrapper
         }
 
         /// <summary>
-        /// Releases every study, closes the warehouse and frees the manager; with no manager held
-        /// it does nothing.
+        /// Disconnect releases every study and closes the warehouse, then the manager is freed;
+        /// with no manager held it does nothing.
         /// </summary>
         private unsafe void CleanUp()
         {
             if (m_pWarehouse != null)
             {
-                Module1.ReleaseAllPrograms(m_pWarehouse);
                 Module1.Disconnect(m_pWarehouse);
                 Module1.delete(m_pWarehouse, 116u);
                 m_pWarehouse = null;
