@@ -5737,7 +5737,7 @@ internal partial class Module1
 							// If the larger growth fails for lack of memory, a second try adds
 							// only 4 slots. If that fails too, the outer handler leaves registered
 							// null and the call returns -1.
-							IntPtr block = Marshal.ReAllocHGlobal(new IntPtr((void*)begin), new IntPtr(*(int*)__pexit_list_size * 4 + 8));
+							IntPtr block = Marshal.ReAllocHGlobal(new IntPtr((void*)begin), new IntPtr(*(int*)__pexit_list_size * 4 + 16));
 							end = (delegate*<void>*)((byte*)block.ToPointer() + ((byte*)end - (byte*)begin));
 							begin = (delegate*<void>*)block.ToPointer();
 							*__pexit_list_size = *__pexit_list_size + 4u;
