@@ -1057,7 +1057,7 @@ internal partial class Module1
 	/// <summary>
 	/// Moves _Right's contents into h. A small string (capacity below 8) is copied inline, size + 1
 	/// characters so the terminator comes too. A large string hands over its buffer pointer and
-	/// clears _Right's pointer so the buffer is not freed twice. _Right is then reset through aoy.
+	/// clears _Right's pointer so the buffer is not freed twice. _Right is then reset through TidyString.
 	/// </summary>
 	internal static unsafe void TakeContents(std.cu* h, std.cu* _Right)
 	{
@@ -1080,7 +1080,7 @@ internal partial class Module1
 		}
 		*(int*)((byte*)h + 16) = *(int*)((byte*)_Right + 16);
 		*(int*)((byte*)h + 20) = *(int*)((byte*)_Right + 20);
-		aoy(_Right, false, 0u);
+		TidyString(_Right, false, 0u);
 	}
 
 	internal static unsafe std.cu* MoveString(std.cu* _Arg)
@@ -1205,7 +1205,7 @@ internal partial class Module1
 		// when a non-null source fails to copy.
 		if (*(int*)src != 0 && copy == null)
 		{
-			aqa(-2147024882);
+			AtlThrow(-2147024882);
 		}
 		return h;
 	}
@@ -1239,7 +1239,7 @@ internal partial class Module1
 		{
 			*(short*)h = 10;
 			*(int*)((byte*)h + 8) = hr;
-			aqa(hr);
+			AtlThrow(hr);
 		}
 		return h;
 	}
@@ -1256,7 +1256,7 @@ internal partial class Module1
 		{
 			*(short*)h = 10;
 			*(int*)((byte*)h + 8) = hr;
-			aqa(hr);
+			AtlThrow(hr);
 		}
 	}
 
@@ -1292,7 +1292,7 @@ internal partial class Module1
 
 	internal static unsafe void RegisterClassFactoryRelease()
 	{
-		_atexit_m(&ask);
+		_atexit_m(&TermAtlComModule);
 	}
 
 	/// <summary>
@@ -1458,13 +1458,13 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool EnsureStringNilInitialized()
 	{
-		atv();
+		GetDefaultStringManager();
 		return true;
 	}
 
 	internal static unsafe void InitStringNil()
 	{
-		atv();
+		GetDefaultStringManager();
 		agp = true;
 	}
 
@@ -1508,7 +1508,7 @@ internal partial class Module1
 		*(double*)((byte*)h + 8) = 0;
 		*(double*)((byte*)h + 16) = 0;
 		*(double*)((byte*)h + 24) = 0;
-		ava(h, src);
+		CopySdeInputs(h, src);
 		return h;
 	}
 
@@ -1526,7 +1526,7 @@ internal partial class Module1
 	[SpecialName]
 	internal static unsafe CSigStruct* AssignSigStruct(CSigStruct* h, CSigStruct* src)
 	{
-		ave(h, src);
+		CopySigStruct(h, src);
 		return h;
 	}
 
@@ -1692,7 +1692,7 @@ internal partial class Module1
 	{
 		*(int*)h = 0;
 		*(int*)((byte*)h + 4) = 0;
-		*(std.kp**)h = bcl((std.kr*)h);
+		*(std.kp**)h = CreateTreeHead((std.kr*)h);
 		return h;
 	}
 
@@ -1720,13 +1720,13 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The text pointer sits 16 bytes past its CStringData header. azm is given the source header,
+	/// The text pointer sits 16 bytes past its CStringData header. CloneData is given the source header,
 	/// and the result shares that data, offset by 16 again.
 	/// </summary>
 	[SpecialName]
 	internal static unsafe ATL.fl* AssignWideCString(ATL.fl* h, ATL.fl* strSrc)
 	{
-		ATL.CStringData* data = azm((ATL.CStringData*)(*(byte**)strSrc - 16));
+		ATL.CStringData* data = CloneData((ATL.CStringData*)(*(byte**)strSrc - 16));
 		*(byte**)h = (byte*)data + 16;
 		return h;
 	}
@@ -1735,7 +1735,7 @@ internal partial class Module1
 	{
 		if ((nint)h != (nint)_Right)
 		{
-			aod(h, _Right, 0u, uint.MaxValue);
+			AssignString(h, _Right, 0u, uint.MaxValue);
 		}
 		return h;
 	}
@@ -1744,7 +1744,7 @@ internal partial class Module1
 	{
 		if ((nint)h != (nint)_Right)
 		{
-			ays(h, _Right, 0u, uint.MaxValue);
+			AssignNarrowString(h, _Right, 0u, uint.MaxValue);
 		}
 		return h;
 	}
@@ -1867,9 +1867,9 @@ internal partial class Module1
 	{
 		if ((nint)h != (nint)_Right)
 		{
-			azl(h);
+			ClearTree(h);
 			std.az._Copy_tag tag = default;
-			bej(h, _Right, tag);
+			CopyTree(h, _Right, tag);
 		}
 		return h;
 	}
@@ -1878,7 +1878,7 @@ internal partial class Module1
 	{
 		*(int*)h = 0;
 		*(int*)((byte*)h + 4) = 0;
-		*(std.kp**)h = bcl((std.kr*)h);
+		*(std.kp**)h = CreateTreeHead((std.kr*)h);
 		return h;
 	}
 
@@ -1895,7 +1895,7 @@ internal partial class Module1
 	internal static unsafe ATL.hw* AssignAtlString(ATL.hw* h, ATL.hw* strSrc)
 	{
 		ATL.CStringData* data = (ATL.CStringData*)(*(byte**)strSrc - 16);
-		*(byte**)h = (byte*)azm(data) + 16;
+		*(byte**)h = (byte*)CloneData(data) + 16;
 		return h;
 	}
 
@@ -1934,12 +1934,12 @@ internal partial class Module1
 
 	internal static unsafe std.cu* AssignStdWideStringAll(std.cu* h, std.cu* _Right)
 	{
-		return aod(h, _Right, 0u, uint.MaxValue);
+		return AssignString(h, _Right, 0u, uint.MaxValue);
 	}
 
 	internal static unsafe std.fh* AssignNarrowStringAll(std.fh* h, std.fh* _Right)
 	{
-		return ays(h, _Right, 0u, uint.MaxValue);
+		return AssignNarrowString(h, _Right, 0u, uint.MaxValue);
 	}
 
 	internal static unsafe std.lj* GetMapPair(std.li* h)
@@ -1980,7 +1980,7 @@ internal partial class Module1
 
 	internal static unsafe std.av* TreeIteratorIncrement(std.av* h)
 	{
-		ban((std.mg*)h);
+		AdvanceTreeIterator((std.mg*)h);
 		return h;
 	}
 
@@ -2033,7 +2033,7 @@ internal partial class Module1
 	{
 		*(int*)h = 0;
 		*(int*)((byte*)h + 4) = 0;
-		*(std.kp**)h = bcl(h);
+		*(std.kp**)h = CreateTreeHead(h);
 		return h;
 	}
 
@@ -2136,7 +2136,7 @@ internal partial class Module1
 
 	internal static unsafe void AllocMapHead(std.kk* h)
 	{
-		*(std.ki**)h = bbu(h);
+		*(std.ki**)h = CreateMapHead(h);
 	}
 
 	internal static unsafe std.ki** GetMapNodeRight(std.ki* _Pnode)
@@ -2222,7 +2222,7 @@ internal partial class Module1
 
 	internal static unsafe void AllocTreeHead(std.kr* h)
 	{
-		*(std.kp**)h = bcl(h);
+		*(std.kp**)h = CreateTreeHead(h);
 	}
 
 	internal static unsafe std.go* GetTreeNodeValue2(std.kp* _Pnode)
@@ -2275,7 +2275,7 @@ internal partial class Module1
 				EraseTree(h, *(std.kp**)((byte*)node + 8));
 				node = *(std.kp**)node;
 				std.go* value = (std.go*)((byte*)_Rootnode + 16);
-				awg((ELPlots.CELPlotInfo*)((byte*)value + 4));
+				DestroyPlotInfo((ELPlots.CELPlotInfo*)((byte*)value + 4));
 				DeallocateAligned((void*)_Rootnode, 1u, 184u);
 				_Rootnode = node;
 			}
@@ -2285,7 +2285,7 @@ internal partial class Module1
 
 	internal static void ThrowOutOfMemory()
 	{
-		aqa(-2147024882);
+		AtlThrow(-2147024882);
 	}
 
 	internal static unsafe void CopyWideCharsSafe(char* pchDest, uint nDestLen, char* pchSrc, int nChars)
@@ -2321,7 +2321,7 @@ internal partial class Module1
 
 	internal static unsafe std.ay* MapIteratorIncrement(std.ay* h)
 	{
-		bco((std.kh*)h);
+		AdvanceMapIterator((std.kh*)h);
 		return h;
 	}
 
@@ -2741,7 +2741,7 @@ internal partial class Module1
 
 	internal static unsafe void DestroyPlotEntry(std.lq* h, std.go* _Ptr)
 	{
-		awg((ELPlots.CELPlotInfo*)((byte*)_Ptr + 4));
+		DestroyPlotInfo((ELPlots.CELPlotInfo*)((byte*)_Ptr + 4));
 	}
 
 	internal static unsafe std.lk* ForwardMapEntry(std.lk* _Val)
@@ -2884,7 +2884,7 @@ internal partial class Module1
 
 	internal static unsafe void DestroyPlotEntry(std.mt* _Al, std.go* _Ptr)
 	{
-		awg((ELPlots.CELPlotInfo*)((byte*)_Ptr + 4));
+		DestroyPlotInfo((ELPlots.CELPlotInfo*)((byte*)_Ptr + 4));
 	}
 
 	internal static unsafe std.ki** ForwardMapNode2(std.ki** _Arg)
@@ -2962,7 +2962,7 @@ internal partial class Module1
 
 	internal static unsafe std.kp* CopyTreeNode(std.az* h, std.go* _Val, std.az._Copy_tag __unnamed001, std.bb __unnamed002)
 	{
-		return bhl((std.kr*)h, _Val);
+		return CreateTreeNode((std.kr*)h, _Val);
 	}
 
 	internal static unsafe void DestroyCharPointer2(std.mc* h, sbyte** _Ptr)
@@ -2987,7 +2987,7 @@ internal partial class Module1
 
 	internal static unsafe void DestroyPlotEntry2(std.mt* h, std.go* _Ptr)
 	{
-		awg((ELPlots.CELPlotInfo*)((byte*)_Ptr + 4));
+		DestroyPlotInfo((ELPlots.CELPlotInfo*)((byte*)_Ptr + 4));
 	}
 
 	internal static unsafe void ConstructMapNodePointer2(std.mq* h, std.ki** _Ptr, std.ki** n)
@@ -3011,7 +3011,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void* DeletePlotEntry(std.go* h, uint A_0)
 	{
-		awg((ELPlots.CELPlotInfo*)((byte*)h + 4));
+		DestroyPlotInfo((ELPlots.CELPlotInfo*)((byte*)h + 4));
 		if ((A_0 & 1u) != 0u)
 		{
 			delete((void*)h, 168u);
@@ -3021,7 +3021,7 @@ internal partial class Module1
 
 	internal static unsafe void DestroyPlotEntry(std.go* h)
 	{
-		awg((ELPlots.CELPlotInfo*)((byte*)h + 4));
+		DestroyPlotInfo((ELPlots.CELPlotInfo*)((byte*)h + 4));
 	}
 
 	internal static unsafe void FreeMapNode2(std.kk* h, std.ki* _Pnode)
@@ -3092,7 +3092,7 @@ internal partial class Module1
 			if (_Ptr != null)
 			{
 				*(int*)_Ptr = *(int*)n;
-				awa((ELPlots.CELPlotInfo*)((byte*)_Ptr + 4), (ELPlots.CELPlotInfo*)((byte*)n + 4));
+				AssignPlotInfo((ELPlots.CELPlotInfo*)((byte*)_Ptr + 4), (ELPlots.CELPlotInfo*)((byte*)n + 4));
 			}
 			constructed = true;
 		}
@@ -3114,7 +3114,7 @@ internal partial class Module1
 	{
 		*(int*)h = 0;
 		*(int*)((byte*)h + 4) = 0;
-		*(std.ki**)h = bbu(h);
+		*(std.ki**)h = CreateMapHead(h);
 		return h;
 	}
 
@@ -3141,7 +3141,7 @@ internal partial class Module1
 			if (_Ptr != null)
 			{
 				*(int*)_Ptr = *(int*)h;
-				awa((ELPlots.CELPlotInfo*)((byte*)_Ptr + 4), (ELPlots.CELPlotInfo*)((byte*)h + 4));
+				AssignPlotInfo((ELPlots.CELPlotInfo*)((byte*)_Ptr + 4), (ELPlots.CELPlotInfo*)((byte*)h + 4));
 			}
 			constructed = true;
 		}
@@ -3169,7 +3169,7 @@ internal partial class Module1
 			if (_Ptr != null)
 			{
 				*(int*)_Ptr = *(int*)n;
-				awa((ELPlots.CELPlotInfo*)((byte*)_Ptr + 4), (ELPlots.CELPlotInfo*)((byte*)n + 4));
+				AssignPlotInfo((ELPlots.CELPlotInfo*)((byte*)_Ptr + 4), (ELPlots.CELPlotInfo*)((byte*)n + 4));
 			}
 			constructed = true;
 		}
@@ -3196,14 +3196,14 @@ internal partial class Module1
 
 	internal static unsafe std.ki* CopyMapNode(std.be* h, std.lk* _Val, std.be._Copy_tag __unnamed001, std.bb __unnamed002)
 	{
-		return bif((std.kk*)h, _Val);
+		return CreateMapNode((std.kk*)h, _Val);
 	}
 
 	[SpecialName]
 	internal static unsafe std.go* AssignPlotEntry(std.go* h, std.go* A_0)
 	{
 		*(int*)h = *(int*)A_0;
-		awa((ELPlots.CELPlotInfo*)((byte*)h + 4), (ELPlots.CELPlotInfo*)((byte*)A_0 + 4));
+		AssignPlotInfo((ELPlots.CELPlotInfo*)((byte*)h + 4), (ELPlots.CELPlotInfo*)((byte*)A_0 + 4));
 		return h;
 	}
 
@@ -3224,7 +3224,7 @@ internal partial class Module1
 		{
 			if (_Ptr != null)
 			{
-				bik(_Ptr, n);
+				AssignMapEntry(_Ptr, n);
 			}
 			constructed = true;
 		}
@@ -3244,7 +3244,7 @@ internal partial class Module1
 		{
 			if (_Ptr != null)
 			{
-				bik(_Ptr, h);
+				AssignMapEntry(_Ptr, h);
 			}
 			constructed = true;
 		}
@@ -3264,7 +3264,7 @@ internal partial class Module1
 		{
 			if (_Ptr != null)
 			{
-				bik(_Ptr, n);
+				AssignMapEntry(_Ptr, n);
 			}
 			constructed = true;
 		}
@@ -3769,7 +3769,7 @@ internal partial class Module1
 			while (*(short*)end != 0);
 			length = (uint)(int)(((byte*)end - (byte*)_Ptr) >> 1);
 		}
-		return aod(h, _Ptr, length);
+		return AssignString(h, _Ptr, length);
 	}
 
 	/// <summary>
@@ -3780,7 +3780,7 @@ internal partial class Module1
 	{
 		if ((nint)h != (nint)_Right)
 		{
-			aoy(h, true, 0u);
+			TidyString(h, true, 0u);
 			TakeContents(h, _Right);
 		}
 		return h;
@@ -4616,7 +4616,7 @@ internal partial class Module1
 
 	internal static unsafe void ResizeNarrowString(std.fh* h, uint _Newsize)
 	{
-		brl(h, _Newsize, (sbyte)0);
+		ResizeNarrowString(h, _Newsize, (sbyte)0);
 	}
 
 	/// <summary>
@@ -4643,7 +4643,7 @@ internal partial class Module1
 		}
 		*(int*)((byte*)h + 16) = *(int*)((byte*)_Right + 16);
 		*(int*)((byte*)h + 20) = *(int*)((byte*)_Right + 20);
-		ayr(_Right, false, 0u);
+		TidyNarrowString(_Right, false, 0u);
 	}
 
 	internal static unsafe std.fh* MoveNarrowString(std.fh* _Arg)
@@ -4674,20 +4674,20 @@ internal partial class Module1
 
 	internal static unsafe ATL.fl* InitWideCString(ATL.fl* h)
 	{
-		ATL.IAtlStringMgr* stringManager = atv();
-		ayi((ATL.hw*)h, stringManager);
+		ATL.IAtlStringMgr* stringManager = GetDefaultStringManager();
+		InitSimpleString((ATL.hw*)h, stringManager);
 		return h;
 	}
 
 	internal static unsafe void InitStringNil2()
 	{
-		atv();
+		GetDefaultStringManager();
 		agp = true;
 	}
 
 	internal static unsafe ATL.IAtlStringMgr* GetStringNil()
 	{
-		return atv();
+		return GetDefaultStringManager();
 	}
 
 	internal static unsafe ATL.ATLSTRINGRESOURCEIMAGE* LoadStringResourceImage(HINSTANCE__* hInstance, uint id, ushort wLanguage)
@@ -4699,12 +4699,12 @@ internal partial class Module1
 		{
 			return null;
 		}
-		return brx(hInstance, resource, id);
+		return GetStringResourceImage(hInstance, resource, id);
 	}
 
 	internal static unsafe HINSTANCE__* GetStringResourceInstance(uint nID)
 	{
-		return brv(nID, 0);
+		return FindStringResourceInstance(nID, 0);
 	}
 
 	internal static unsafe ATL.ATLSTRINGRESOURCEIMAGE* LoadStringResourceImage(HINSTANCE__* hInstance, uint id)
@@ -4715,7 +4715,7 @@ internal partial class Module1
 		{
 			return null;
 		}
-		return brx(hInstance, resource, id);
+		return GetStringResourceImage(hInstance, resource, id);
 	}
 
 	internal static unsafe int GetStringLength(char* pszSrc, int nLength)
@@ -4779,15 +4779,15 @@ internal partial class Module1
 		case 80:
 			return nError;
 		case 12:
-			aqa(-2147024882);
-			aqa(-2147024809);
+			AtlThrow(-2147024882);
+			AtlThrow(-2147024809);
 			return nError;
 		case 22:
 		case 34:
-			aqa(-2147024809);
+			AtlThrow(-2147024809);
 			return nError;
 		default:
-			aqa(-2147467259);
+			AtlThrow(-2147467259);
 			return 0;
 		}
 	}
@@ -4800,17 +4800,17 @@ internal partial class Module1
 		case 80:
 			break;
 		case 12:
-			aqa(-2147024882);
-			aqa(-2147024809);
-			aqa(-2147467259);
+			AtlThrow(-2147024882);
+			AtlThrow(-2147024809);
+			AtlThrow(-2147467259);
 			break;
 		case 22:
 		case 34:
-			aqa(-2147024809);
-			aqa(-2147467259);
+			AtlThrow(-2147024809);
+			AtlThrow(-2147467259);
 			break;
 		default:
-			aqa(-2147467259);
+			AtlThrow(-2147467259);
 			break;
 		}
 	}
@@ -4849,17 +4849,17 @@ internal partial class Module1
 		case 80:
 			break;
 		case 12:
-			aqa(-2147024882);
-			aqa(-2147024809);
-			aqa(-2147467259);
+			AtlThrow(-2147024882);
+			AtlThrow(-2147024809);
+			AtlThrow(-2147467259);
 			break;
 		case 22:
 		case 34:
-			aqa(-2147024809);
-			aqa(-2147467259);
+			AtlThrow(-2147024809);
+			AtlThrow(-2147467259);
 			break;
 		default:
-			aqa(-2147467259);
+			AtlThrow(-2147467259);
 			break;
 		}
 	}
@@ -4869,12 +4869,12 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe int LoadStringById(ATL.fl* h, uint nID)
 	{
-		HINSTANCE__* instance = brv(nID, 0);
+		HINSTANCE__* instance = FindStringResourceInstance(nID, 0);
 		if (instance == null)
 		{
 			return 0;
 		}
-		return bsd(h, instance, nID);
+		return LoadString(h, instance, nID);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -4886,10 +4886,10 @@ internal partial class Module1
 		if (pv != null && ((nint)pv & -65536) == 0)
 		{
 			uint id = (ushort)(nint)pv;
-			HINSTANCE__* instance = brv(id, 0);
+			HINSTANCE__* instance = FindStringResourceInstance(id, 0);
 			if (instance != null)
 			{
-				bsd(h, instance, id);
+				LoadString(h, instance, id);
 			}
 			result = true;
 		}
@@ -4908,7 +4908,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// A string whose data is shared (reference count above 1) is copied through bsj before it is
+	/// A string whose data is shared (reference count above 1) is copied through Fork before it is
 	/// written. A sole owner grows in place when the allocated length is too small: by 1048576
 	/// characters above 1073741824, otherwise by half. Allocated 100 with a need of 120 grows to
 	/// 150; a need of 200 grows to 200. The length never shrinks below the current one.
@@ -4929,7 +4929,7 @@ internal partial class Module1
 		nLength = length;
 		if (*(int*)((byte*)data + 12) > 1)
 		{
-			bsj(h, nLength);
+			Fork(h, nLength);
 		}
 		else
 		{
@@ -4949,7 +4949,7 @@ internal partial class Module1
 				{
 					newLength = nLength;
 				}
-				bsk(h, newLength);
+				Reallocate(h, newLength);
 			}
 		}
 	}
@@ -4958,7 +4958,7 @@ internal partial class Module1
 	{
 		if (nLength < 0)
 		{
-			aqa(-2147024809);
+			AtlThrow(-2147024809);
 		}
 		ATL.CStringData* data = (ATL.CStringData*)(*(byte**)h - 16);
 		// The OR of two differences is negative if either one is. So this branch runs when the
@@ -5053,7 +5053,7 @@ internal partial class Module1
 			}
 			length = (int)((byte*)end - (byte*)pszSrc >> 1);
 		}
-		bst(h, pszSrc, length);
+		SetString(h, pszSrc, length);
 	}
 
 	internal static unsafe ATL.hw* AssignCString(ATL.hw* h, char* pszSrc)
@@ -5076,7 +5076,7 @@ internal partial class Module1
 			}
 			length = (int)((byte*)end - (byte*)pszSrc >> 1);
 		}
-		bst(h, pszSrc, length);
+		SetString(h, pszSrc, length);
 		return h;
 	}
 
@@ -5100,7 +5100,7 @@ internal partial class Module1
 			}
 			length = (int)((byte*)end - (byte*)pszSrc >> 1);
 		}
-		bst((ATL.hw*)h, pszSrc, length);
+		SetString((ATL.hw*)h, pszSrc, length);
 		return h;
 	}
 
@@ -5111,7 +5111,7 @@ internal partial class Module1
 
 	internal static unsafe void EmptyString(ATL.fl* h)
 	{
-		ayh((ATL.hw*)h);
+		Empty((ATL.hw*)h);
 	}
 
 	internal static unsafe char* GetCString2(ATL.hw* h)
@@ -5171,7 +5171,7 @@ internal partial class Module1
 			while (*(short*)end != 0);
 			length = (uint)(int)(((byte*)end - (byte*)_Ptr) >> 1);
 		}
-		return aod(h, _Ptr, length);
+		return AssignString(h, _Ptr, length);
 	}
 
 	internal static unsafe char* wmemset(char* _S, [MarshalAs(UnmanagedType.U2)] char _C, uint _N)
@@ -5253,7 +5253,7 @@ internal partial class Module1
 
 	/// <summary>
 	/// Shrinking only moves the length and writes a terminator, so the buffer is kept. Growing
-	/// hands the extra characters to btj.
+	/// hands the extra characters to AppendChars.
 	/// </summary>
 	internal static unsafe void ResizeString(std.cu* h, uint _Newsize, [MarshalAs(UnmanagedType.U2)] char _Ch)
 	{
@@ -5274,7 +5274,7 @@ internal partial class Module1
 		}
 		else
 		{
-			btj(h, _Newsize - size, _Ch);
+			AppendChars(h, _Newsize - size, _Ch);
 		}
 	}
 

@@ -149,7 +149,7 @@ internal partial class Module1
 		}
 		for (int offset = 0; offset < 120; offset += 24)
 		{
-			aoy((std.cu*)((byte*)study + offset), false, 0u);
+			TidyString((std.cu*)((byte*)study + offset), false, 0u);
 		}
 		AssignStdWideString((std.cu*)study, GetProgramName(program));
 		AssignStdWideString((std.cu*)((byte*)study + 24), GetProgramText(program));
@@ -179,7 +179,7 @@ internal partial class Module1
 			InputInfo* input = (InputInfo*)@new(72u);
 			for (int j = 0; j < 3; j++)
 			{
-				aoy((std.cu*)((byte*)input + j * 24), false, 0u);
+				TidyString((std.cu*)((byte*)input + j * 24), false, 0u);
 				AssignStdWideString((std.cu*)((byte*)input + j * 24), GetSymbolFromReferenceTable(tokens, i * 3 + j));
 			}
 			PushBack((std.cw*)GetInputs(study), input);
@@ -264,7 +264,7 @@ internal partial class Module1
 	{
 		for (int offset = 0; offset < 72; offset += 24)
 		{
-			aoy((std.cu*)((byte*)h + offset), true, 0u);
+			TidyString((std.cu*)((byte*)h + offset), true, 0u);
 		}
 	}
 
@@ -279,7 +279,7 @@ internal partial class Module1
 			StudyInfo* study = GetStudyAt(_Studies, i);
 			for (int offset = 0; offset < 120; offset += 24)
 			{
-				aoy((std.cu*)((byte*)study + offset), true, 0u);
+				TidyString((std.cu*)((byte*)study + offset), true, 0u);
 			}
 			std.cv* inputs = GetInputs(study);
 			for (uint j = 0; j < GetInputCount(inputs); j++)

@@ -160,7 +160,7 @@ internal partial class Module1
 	/// Releases ATL's managed class factories at exit: the Term of ATL's COM module.
 	/// </summary>
 	[SecurityCritical]
-	internal static unsafe void ask()
+	internal static unsafe void TermAtlComModule()
 	{
 		fixed (ATL.CAtlComModule* module = &_AtlComModule)
 		{
@@ -170,7 +170,7 @@ internal partial class Module1
 
 	/// <summary>
 	/// The module's per-process initializers: the default string manager's and the registration
-	/// of ask.
+	/// of TermAtlComModule.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool btt()
@@ -252,7 +252,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static void aqa(int hr)
+	internal static void AtlThrow(int hr)
 	{
 		if (hr == -2147024882)
 		{
@@ -266,7 +266,7 @@ internal partial class Module1
 	/// string data that every empty CString shares, both below 2 GB so that a CStringData can hold
 	/// the manager in 4 bytes.
 	/// </summary>
-	internal static unsafe ATL.IAtlStringMgr* atv()
+	internal static unsafe ATL.IAtlStringMgr* GetDefaultStringManager()
 	{
 		if (DefaultStringManager == null)
 		{
@@ -284,7 +284,7 @@ internal partial class Module1
 		return DefaultStringManager;
 	}
 
-	internal static unsafe ATL.hw* ayi(ATL.hw* h, ATL.IAtlStringMgr* pStringMgr)
+	internal static unsafe ATL.hw* InitSimpleString(ATL.hw* h, ATL.IAtlStringMgr* pStringMgr)
 	{
 		ATL.CStringData* nil = (ATL.CStringData*)((byte*)pStringMgr + 8);
 		Interlocked.Increment(ref *(int*)((byte*)nil + 12));
@@ -295,7 +295,7 @@ internal partial class Module1
 	/// <summary>
 	/// A locked buffer keeps its data and only drops its characters.
 	/// </summary>
-	internal static unsafe void ayh(ATL.hw* h)
+	internal static unsafe void Empty(ATL.hw* h)
 	{
 		ATL.CStringData* data = GetStringData(h);
 		if (*(int*)((byte*)data + 4) == 0)
@@ -310,7 +310,7 @@ internal partial class Module1
 		}
 		ATL.IAtlStringMgr* manager = (ATL.IAtlStringMgr*)(*(int*)data);
 		ReleaseStringData(data);
-		ayi(h, manager);
+		InitSimpleString(h, manager);
 	}
 
 	/// <summary>
@@ -351,7 +351,7 @@ internal partial class Module1
 	/// Shares unlocked data by adding a reference; locked data belongs to its buffer's owner, so
 	/// it is copied.
 	/// </summary>
-	internal static unsafe ATL.CStringData* azm(ATL.CStringData* pData)
+	internal static unsafe ATL.CStringData* CloneData(ATL.CStringData* pData)
 	{
 		if (!IsStringDataLocked(pData))
 		{
@@ -369,16 +369,16 @@ internal partial class Module1
 	/// A source within the string's own characters moves with them when the buffer is prepared,
 	/// so it is then read at the same offset of the prepared buffer.
 	/// </summary>
-	internal static unsafe void bst(ATL.hw* h, char* pszSrc, int nLength)
+	internal static unsafe void SetString(ATL.hw* h, char* pszSrc, int nLength)
 	{
 		if (nLength == 0)
 		{
-			ayh(h);
+			Empty(h);
 			return;
 		}
 		if (pszSrc == null)
 		{
-			aqa(-2147024809);
+			AtlThrow(-2147024809);
 		}
 		uint oldLength = (uint)(*(int*)((byte*)GetStringData(h) + 4));
 		nuint offset = (nuint)((byte*)pszSrc - (byte*)GetCString(h)) / 2;
@@ -389,7 +389,7 @@ internal partial class Module1
 		*(short*)((byte*)buffer + nLength * 2) = 0;
 	}
 
-	internal static unsafe void bsj(ATL.hw* h, int nLength)
+	internal static unsafe void Fork(ATL.hw* h, int nLength)
 	{
 		ATL.CStringData* old = GetStringData(h);
 		int oldLength = *(int*)((byte*)old + 4);
@@ -404,7 +404,7 @@ internal partial class Module1
 	/// The sole owner's data moves to a larger block; its length and its reference count, which
 	/// may mark it locked, go with it.
 	/// </summary>
-	internal static unsafe void bsk(ATL.hw* h, int nLength)
+	internal static unsafe void Reallocate(ATL.hw* h, int nLength)
 	{
 		ATL.CStringData* old = GetStringData(h);
 		if (nLength <= 0 || *(int*)((byte*)old + 8) >= nLength)
@@ -423,18 +423,18 @@ internal partial class Module1
 	/// <summary>
 	/// Returns 1 when the instance holds the string, 0 otherwise.
 	/// </summary>
-	internal static unsafe int bsd(ATL.fl* h, HINSTANCE__* hInstance, uint nID)
+	internal static unsafe int LoadString(ATL.fl* h, HINSTANCE__* hInstance, uint nID)
 	{
 		ATL.ATLSTRINGRESOURCEIMAGE* image = LoadStringResourceImage(hInstance, nID);
 		if (image == null)
 		{
 			return 0;
 		}
-		bst((ATL.hw*)h, (char*)((byte*)image + 2), *(ushort*)image);
+		SetString((ATL.hw*)h, (char*)((byte*)image + 2), *(ushort*)image);
 		return 1;
 	}
 
-	internal static unsafe HINSTANCE__* brv(uint id, ushort wLanguage)
+	internal static unsafe HINSTANCE__* FindStringResourceInstance(uint id, ushort wLanguage)
 	{
 		fixed (ATL.CAtlBaseModule* module = &_AtlBaseModule)
 		{
@@ -454,7 +454,7 @@ internal partial class Module1
 	/// A block holds 16 strings, each a 2-byte length and then that many characters; the low 4
 	/// bits of id choose one. An empty string counts as absent.
 	/// </summary>
-	internal static unsafe ATL.ATLSTRINGRESOURCEIMAGE* brx(HINSTANCE__* hInstance, HRSRC__* hResource, uint id)
+	internal static unsafe ATL.ATLSTRINGRESOURCEIMAGE* GetStringResourceImage(HINSTANCE__* hInstance, HRSRC__* hResource, uint id)
 	{
 		void* global = LoadResource(hInstance, hResource);
 		if (global == null)
@@ -499,7 +499,7 @@ internal partial class Module1
 			uint size = (uint)(*(int*)((byte*)h + 16));
 			sbyte* buffer = AllocateChars((std.la*)h, newCapacity + 1u);
 			CopyChars(buffer, 16u <= capacity ? (sbyte*)(*(int*)h) : (sbyte*)h, size);
-			ayr(h, true, 0u);
+			TidyNarrowString(h, true, 0u);
 			*(int*)h = (int)buffer;
 			*(int*)((byte*)h + 4) = 0;
 			*(int*)((byte*)h + 16) = (int)size;
@@ -511,7 +511,7 @@ internal partial class Module1
 	/// <summary>
 	/// A string assigned from itself keeps the substring in place.
 	/// </summary>
-	internal static unsafe std.fh* ays(std.fh* h, std.fh* _Right, uint _Roff, uint _Count)
+	internal static unsafe std.fh* AssignNarrowString(std.fh* h, std.fh* _Right, uint _Roff, uint _Count)
 	{
 		if ((uint)(*(int*)((byte*)_Right + 16)) < _Roff)
 		{
@@ -529,7 +529,7 @@ internal partial class Module1
 	/// <summary>
 	/// The first _Newsize characters of a heap buffer move into the inline one before it is freed.
 	/// </summary>
-	internal static unsafe void ayr(std.fh* h, [MarshalAs(UnmanagedType.U1)] bool _Built, uint _Newsize)
+	internal static unsafe void TidyNarrowString(std.fh* h, [MarshalAs(UnmanagedType.U1)] bool _Built, uint _Newsize)
 	{
 		uint capacity = (uint)(*(int*)((byte*)h + 20));
 		if (_Built && 16u <= capacity)
@@ -543,7 +543,7 @@ internal partial class Module1
 		*((sbyte*)h + _Newsize) = 0;
 	}
 
-	internal static unsafe void brl(std.fh* h, uint _Newsize, sbyte _Ch)
+	internal static unsafe void ResizeNarrowString(std.fh* h, uint _Newsize, sbyte _Ch)
 	{
 		uint size = (uint)(*(int*)((byte*)h + 16));
 		sbyte* data = GrowNarrowString(h, _Newsize);
@@ -555,7 +555,7 @@ internal partial class Module1
 		data[_Newsize] = 0;
 	}
 
-	internal static unsafe std.cu* btj(std.cu* h, uint _Count, [MarshalAs(UnmanagedType.U2)] char _Ch)
+	internal static unsafe std.cu* AppendChars(std.cu* h, uint _Count, [MarshalAs(UnmanagedType.U2)] char _Ch)
 	{
 		uint size = (uint)(*(int*)((byte*)h + 16));
 		if (MaxStringSize(h) - size < _Count)
@@ -571,7 +571,7 @@ internal partial class Module1
 	/// <summary>
 	/// Frees every node and leaves the empty tree: the head linked to itself and size 0.
 	/// </summary>
-	internal static unsafe void azl(std.az* h)
+	internal static unsafe void ClearTree(std.az* h)
 	{
 		std.kp* head = (std.kp*)(*(int*)h);
 		EraseTree(h, (std.kp*)(*(int*)((byte*)head + 4)));
@@ -585,7 +585,7 @@ internal partial class Module1
 	/// Copies _Right's nodes, their values and colours, under h's head, which must hold an empty
 	/// tree. A copy that fails frees what it has made.
 	/// </summary>
-	internal static unsafe void bej(std.az* h, std.az* _Right, std.az._Copy_tag __unnamed000)
+	internal static unsafe void CopyTree(std.az* h, std.az* _Right, std.az._Copy_tag __unnamed000)
 	{
 		std.kp* head = (std.kp*)(*(int*)h);
 		std.kp* root = CopyNodes(h, head, (std.kp*)(*(int*)((byte*)(*(int*)_Right) + 4)), head);
@@ -634,7 +634,7 @@ internal partial class Module1
 	/// Moves to the next node in order: the leftmost of the right subtree, or else the first
 	/// ancestor reached from a left child. The end (the head) stays where it is.
 	/// </summary>
-	internal static unsafe void ban(std.mg* h)
+	internal static unsafe void AdvanceTreeIterator(std.mg* h)
 	{
 		std.kp* node = GetTreeIteratorNode(h);
 		if (*(sbyte*)((byte*)node + 13) != 0)
@@ -660,18 +660,18 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The same walk as ban: the map's 44-byte nodes keep their links, colour and nil mark at the
+	/// The same walk as AdvanceTreeIterator: the map's 44-byte nodes keep their links, colour and nil mark at the
 	/// offsets of the tree's.
 	/// </summary>
-	internal static unsafe void bco(std.kh* h)
+	internal static unsafe void AdvanceMapIterator(std.kh* h)
 	{
-		ban((std.mg*)h);
+		AdvanceTreeIterator((std.mg*)h);
 	}
 
 	/// <summary>
 	/// The head node: its links point at itself, black (1), and marked as the nil node.
 	/// </summary>
-	internal static unsafe std.ki* bbu(std.kk* h)
+	internal static unsafe std.ki* CreateMapHead(std.kk* h)
 	{
 		std.ki* node = AllocateMapNodes(GetMapNodeAllocator(h), 1u);
 		*(int*)node = (int)node;
@@ -682,7 +682,7 @@ internal partial class Module1
 		return node;
 	}
 
-	internal static unsafe std.kp* bcl(std.kr* h)
+	internal static unsafe std.kp* CreateTreeHead(std.kr* h)
 	{
 		std.kp* node = AllocateTreeNodes(GetTreeNodeAllocator(h), 1u);
 		*(int*)node = (int)node;
@@ -696,7 +696,7 @@ internal partial class Module1
 	/// <summary>
 	/// A red (0) node whose links point at the head, holding a copy of _Val.
 	/// </summary>
-	internal static unsafe std.kp* bhl(std.kr* h, std.go* _Val)
+	internal static unsafe std.kp* CreateTreeNode(std.kr* h, std.go* _Val)
 	{
 		int head = *(int*)h;
 		std.kp* node = AllocateTreeNodes(GetTreeNodeAllocator(h), 1u);
@@ -709,7 +709,7 @@ internal partial class Module1
 		return node;
 	}
 
-	internal static unsafe std.ki* bif(std.kk* h, std.lk* _Val)
+	internal static unsafe std.ki* CreateMapNode(std.kk* h, std.lk* _Val)
 	{
 		int head = *(int*)h;
 		std.ki* node = AllocateMapNodes(GetMapNodeAllocator(h), 1u);
@@ -726,7 +726,7 @@ internal partial class Module1
 	/// The map's nodes are freed without destroying their entries, so an entry is plain data and
 	/// is copied byte for byte.
 	/// </summary>
-	internal static unsafe std.lk* bik(std.lk* h, std.lk* _Right)
+	internal static unsafe std.lk* AssignMapEntry(std.lk* h, std.lk* _Right)
 	{
 		memmove((void*)h, (void*)_Right, 28u);
 		return h;
@@ -736,17 +736,17 @@ internal partial class Module1
 	/// The plot info is an opaque block: it is copied byte for byte, and destroying it has
 	/// nothing to release.
 	/// </summary>
-	internal static unsafe ELPlots.CELPlotInfo* awa(ELPlots.CELPlotInfo* h, ELPlots.CELPlotInfo* src)
+	internal static unsafe ELPlots.CELPlotInfo* AssignPlotInfo(ELPlots.CELPlotInfo* h, ELPlots.CELPlotInfo* src)
 	{
 		memmove((void*)h, (void*)src, 164u);
 		return h;
 	}
 
-	internal static unsafe void awg(ELPlots.CELPlotInfo* h)
+	internal static unsafe void DestroyPlotInfo(ELPlots.CELPlotInfo* h)
 	{
 	}
 
-	internal static unsafe _tagSDEInputs* ava(_tagSDEInputs* h, _tagSDEInputs* src)
+	internal static unsafe _tagSDEInputs* CopySdeInputs(_tagSDEInputs* h, _tagSDEInputs* src)
 	{
 		*(int*)h = *(int*)src;
 		*(int*)((byte*)h + 4) = *(int*)((byte*)src + 4);
@@ -760,7 +760,7 @@ internal partial class Module1
 	/// The text at +1 gets its own copy; the other bytes are copied as they are, those after the
 	/// text last, as SetSigStructString writes 8 bytes there.
 	/// </summary>
-	internal static unsafe CSigStruct* ave(CSigStruct* h, CSigStruct* src)
+	internal static unsafe CSigStruct* CopySigStruct(CSigStruct* h, CSigStruct* src)
 	{
 		if ((nint)h != (nint)src)
 		{

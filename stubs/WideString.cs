@@ -1,5 +1,5 @@
 // Stand-in for the C++ runtime's inline std::wstring code that the module was compiled with: the
-// assignment (aod) and the release (aoy) of a std.cu, on Module1's own string helpers.
+// assignment (AssignString) and the release (TidyString) of a std.cu, on Module1's own string helpers.
 using System;
 
 internal partial class Module1
@@ -8,7 +8,7 @@ internal partial class Module1
 	/// Frees the heap buffer when the string was built and holds one, then leaves an empty inline
 	/// string: capacity 7, the size given and a terminator.
 	/// </summary>
-	internal static unsafe void aoy(std.cu* h, bool _Built, uint _Newsize)
+	internal static unsafe void TidyString(std.cu* h, bool _Built, uint _Newsize)
 	{
 		uint capacity = (uint)(*(int*)((byte*)h + 20));
 		if (_Built && 8u <= capacity)
@@ -42,7 +42,7 @@ internal partial class Module1
 			uint size = (uint)(*(int*)((byte*)h + 16));
 			char* data = AllocateWideChars((std.du*)h, newCapacity + 1u);
 			CopyWideChars(data, GetStringIteratorPtr(StringBegin(h, &begin)), size + 1u);
-			aoy(h, true, 0u);
+			TidyString(h, true, 0u);
 			*(int*)h = (int)data;
 			*(int*)((byte*)h + 4) = 0;
 			*(int*)((byte*)h + 16) = (int)size;
@@ -54,7 +54,7 @@ internal partial class Module1
 	/// <summary>
 	/// Assigns _Count characters of _Right from _Roff, no more than it holds after _Roff.
 	/// </summary>
-	internal static unsafe std.cu* aod(std.cu* h, std.cu* _Right, uint _Roff, uint _Count)
+	internal static unsafe std.cu* AssignString(std.cu* h, std.cu* _Right, uint _Roff, uint _Count)
 	{
 		if ((uint)(*(int*)((byte*)_Right + 16)) < _Roff)
 		{
@@ -79,12 +79,12 @@ internal partial class Module1
 	/// Assigns _Count characters from _Ptr; a pointer into the string itself goes through the
 	/// substring overload.
 	/// </summary>
-	internal static unsafe std.cu* aod(std.cu* h, char* _Ptr, uint _Count)
+	internal static unsafe std.cu* AssignString(std.cu* h, char* _Ptr, uint _Count)
 	{
 		std.at begin = default;
 		if (IsInsideString(h, _Ptr))
 		{
-			return aod(h, h, (uint)(_Ptr - GetStringIteratorPtr(StringBegin(h, &begin))), _Count);
+			return AssignString(h, h, (uint)(_Ptr - GetStringIteratorPtr(StringBegin(h, &begin))), _Count);
 		}
 		CopyWideChars(GrowString(h, _Count), _Ptr, _Count);
 		SetStringSize(h, _Count);
