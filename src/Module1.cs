@@ -1465,7 +1465,7 @@ internal partial class Module1
 	internal static unsafe void InitStringNil()
 	{
 		GetDefaultStringManager();
-		agp = true;
+		StringNilInitialized = true;
 	}
 
 	[SpecialName]
@@ -4682,7 +4682,7 @@ internal partial class Module1
 	internal static unsafe void InitStringNil2()
 	{
 		GetDefaultStringManager();
-		agp = true;
+		StringNilInitialized = true;
 	}
 
 	internal static unsafe ATL.IAtlStringMgr* GetStringNil()
@@ -5338,13 +5338,13 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsNativeStartupRunning()
 	{
-		return (btt() && !alp) || (btu() && !alw && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized);
+		return (HasPerProcess() && !InitializedPerProcess) || (HasNative() && !InitializedNative && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsNativeInitialized()
 	{
-		return aln;
+		return DefaultDomainEntered;
 	}
 
 	internal static void ResetRegistrationCount()
@@ -5385,15 +5385,15 @@ internal partial class Module1
 	[SecuritySafeCritical]
 	internal static unsafe void ReportInitFailure(ProcessShutdown.LanguageSupport* h)
 	{
-		SetHandleMessage((yq*)h, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		btx();
+		SetHandleMessage((gcroot*)h, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		InitializeDefaultDomain();
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
 	internal static unsafe void RegisterUnloadEvents(ProcessShutdown.LanguageSupport* h)
 	{
-		SetHandleMessage((yq*)h, "The C++ module failed to load during registration for the unload events.\n");
+		SetHandleMessage((gcroot*)h, "The C++ module failed to load during registration for the unload events.\n");
 		RegisterUnloadHandler(new EventHandler(OnDomainUnload));
 	}
 
@@ -5406,17 +5406,17 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static unsafe int RunExitCallback(void* cookie)
 	{
-		// The native exit routine runs and the startup state is reset only when alt is set. The
+		// The native exit routine runs and the startup state is reset only when InitializedNativeFromCCTOR is set. The
 		// flag is then cleared so it runs once.
 		_exit_callback();
-		alp = false;
-		if (alt)
+		InitializedPerProcess = false;
+		if (InitializedNativeFromCCTOR)
 		{
 			_cexit();
 			__scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
-			alt = false;
+			InitializedNativeFromCCTOR = false;
 		}
-		alw = false;
+		InitializedNative = false;
 		return 0;
 	}
 
@@ -5426,15 +5426,15 @@ internal partial class Module1
 	internal static void OnDomainUnload(object A_0, EventArgs A_1)
 	{
 		// Runs once per domain: the exchange makes only the first caller go on, and only after a
-		// registration. The shared counter alq is decremented before the exit callbacks run, and
-		// buo runs only for the caller that brings it to zero.
+		// registration. The shared counter AllDomainsCount is decremented before the exit callbacks run, and
+		// UninitializeDefaultDomain runs only for the caller that brings it to zero.
 		if (RegistrationCount != 0 && Interlocked.Exchange(ref UninitializeStarted, 1) == 0)
 		{
-			bool lastReference = Interlocked.Decrement(ref alq) == 0;
+			bool lastReference = Interlocked.Decrement(ref AllDomainsCount) == 0;
 			RunAppExitCallback();
 			if (lastReference)
 			{
-				buo();
+				UninitializeDefaultDomain();
 			}
 		}
 	}
@@ -5448,11 +5448,11 @@ internal partial class Module1
 		// original one instead of replacing it.
 		try
 		{
-			bool lastReference = Interlocked.Decrement(ref alq) == 0;
+			bool lastReference = Interlocked.Decrement(ref AllDomainsCount) == 0;
 			RunAppExitCallback();
 			if (lastReference)
 			{
-				buo();
+				UninitializeDefaultDomain();
 			}
 		}
 		catch (Exception nestedException)
@@ -5468,14 +5468,14 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static unsafe ProcessShutdown.LanguageSupport* CreateLanguageSupport(ProcessShutdown.LanguageSupport* h)
 	{
-		AllocHandleMessage((yq*)h);
+		AllocHandleMessage((gcroot*)h);
 		return h;
 	}
 
 	[SecurityCritical]
 	internal static unsafe void DisposeLanguageSupport(ProcessShutdown.LanguageSupport* h)
 	{
-		FreeHandleMessage((yq*)h);
+		FreeHandleMessage((gcroot*)h);
 	}
 
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
@@ -5492,17 +5492,17 @@ internal partial class Module1
 		{
 			// Each stage stores its own message first, so the load exception names the stage that
 			// failed.
-			SetHandleMessage((yq*)h, "The C++ module failed to load.\n");
+			SetHandleMessage((gcroot*)h, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
 			}
 			finally
 			{
-				Interlocked.Increment(ref alq);
+				Interlocked.Increment(ref AllDomainsCount);
 				registered = true;
 			}
-			bul(h);
+			InitializeLanguageSupport(h);
 		}
 		catch (Exception innerException)
 		{
@@ -5510,7 +5510,7 @@ internal partial class Module1
 			{
 				HandleUnloadFailure(h, innerException);
 			}
-			ThrowModuleLoadError(GetHandleMessage((yq*)h), innerException);
+			ThrowModuleLoadError(GetHandleMessage((gcroot*)h), innerException);
 		}
 		catch
 		{
@@ -5518,16 +5518,16 @@ internal partial class Module1
 			{
 				HandleUnloadFailure(h, null);
 			}
-			ThrowModuleLoadError(GetHandleMessage((yq*)h), (Exception)null);
+			ThrowModuleLoadError(GetHandleMessage((gcroot*)h), (Exception)null);
 		}
 	}
 
 	/// <summary>
-	/// The first 4 bytes of yq hold a GCHandle whose target is the current message string.
+	/// The first 4 bytes of gcroot hold a GCHandle whose target is the current message string.
 	/// AllocHandleMessage creates it, and FreeHandleMessage frees it and zeroes the slot.
 	/// </summary>
 	[SecuritySafeCritical]
-	internal static unsafe string GetHandleMessage(yq* h)
+	internal static unsafe string GetHandleMessage(gcroot* h)
 	{
 		IntPtr pointer = new IntPtr(*(int*)h);
 		GCHandle handle = (GCHandle)pointer;
@@ -5536,7 +5536,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe yq* SetHandleMessage(yq* h, string t)
+	internal static unsafe gcroot* SetHandleMessage(gcroot* h, string t)
 	{
 		IntPtr pointer = new IntPtr(*(int*)h);
 		GCHandle handle = (GCHandle)pointer;
@@ -5546,7 +5546,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void FreeHandleMessage(yq* h)
+	internal static unsafe void FreeHandleMessage(gcroot* h)
 	{
 		IntPtr pointer = new IntPtr(*(int*)h);
 		GCHandle handle = (GCHandle)pointer;
@@ -5556,7 +5556,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe yq* AllocHandleMessage(yq* h)
+	internal static unsafe gcroot* AllocHandleMessage(gcroot* h)
 	{
 		IntPtr pointer = (IntPtr)GCHandle.Alloc(null);
 		*(void**)h = pointer.ToPointer();
@@ -5778,9 +5778,9 @@ internal partial class Module1
 			// 128 bytes hold 32 four-byte entries, which matches the starting size of 32. Begin
 			// and end both start at the same encoded pointer, so the table starts empty.
 			IntPtr block = Marshal.AllocHGlobal(128);
-			amg = (delegate*<void>*)EncodePointer(block.ToPointer());
-			amk = amg;
-			amh = 32u;
+			__onexitbegin_m = (delegate*<void>*)EncodePointer(block.ToPointer());
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size = 32u;
 			result = 1;
 		}
 		return result;

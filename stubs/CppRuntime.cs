@@ -23,31 +23,31 @@ internal partial class Module1
 	internal static uint __scrt_native_dllmain_reason = uint.MaxValue;
 
 	[FixedAddressValueType]
-	internal static bool agp;
+	internal static bool StringNilInitialized;
 
 	[FixedAddressValueType]
-	internal static bool aln;
+	internal static bool DefaultDomainEntered;
 
 	[FixedAddressValueType]
-	internal static bool alp;
+	internal static bool InitializedPerProcess;
 
 	[FixedAddressValueType]
-	internal static bool alt;
+	internal static bool InitializedNativeFromCCTOR;
 
 	[FixedAddressValueType]
-	internal static bool alw;
+	internal static bool InitializedNative;
 
 	[FixedAddressValueType]
-	internal static int alq;
+	internal static int AllDomainsCount;
 
 	[FixedAddressValueType]
-	internal static unsafe delegate*<void>* amg;
+	internal static unsafe delegate*<void>* __onexitbegin_m;
 
 	[FixedAddressValueType]
-	internal static unsafe delegate*<void>* amk;
+	internal static unsafe delegate*<void>* __onexitend_m;
 
 	[FixedAddressValueType]
-	internal static uint amh;
+	internal static uint __exit_list_size;
 
 	[FixedAddressValueType]
 	internal static unsafe ATL.IAtlStringMgr* DefaultStringManager;
@@ -142,15 +142,15 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static unsafe void _exit_callback()
 	{
-		RunExitTable(ref amh, ref amg, ref amk);
+		RunExitTable(ref __exit_list_size, ref __onexitbegin_m, ref __onexitend_m);
 	}
 
 	[SecurityCritical]
 	internal static unsafe int _atexit_m(delegate*<void> func)
 	{
-		fixed (uint* size = &amh)
-		fixed (delegate*<void>** end = &amk)
-		fixed (delegate*<void>** begin = &amg)
+		fixed (uint* size = &__exit_list_size)
+		fixed (delegate*<void>** end = &__onexitend_m)
+		fixed (delegate*<void>** begin = &__onexitbegin_m)
 		{
 			return _atexit_helper(func, size, end, begin);
 		}
@@ -173,7 +173,7 @@ internal partial class Module1
 	/// of TermAtlComModule.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool btt()
+	internal static bool HasPerProcess()
 	{
 		return true;
 	}
@@ -182,7 +182,7 @@ internal partial class Module1
 	/// Every initializer of the module is managed; none runs in the native C runtime start-up.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool btu()
+	internal static bool HasNative()
 	{
 		return false;
 	}
@@ -193,7 +193,7 @@ internal partial class Module1
 	/// runs in the current one.
 	/// </summary>
 	[SecuritySafeCritical]
-	internal static unsafe void btx()
+	internal static unsafe void InitializeDefaultDomain()
 	{
 		if (IsNativeStartupRunning())
 		{
@@ -209,29 +209,29 @@ internal partial class Module1
 	/// </summary>
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void bul(ProcessShutdown.LanguageSupport* h)
+	internal static unsafe void InitializeLanguageSupport(ProcessShutdown.LanguageSupport* h)
 	{
 		if (!AppDomain.CurrentDomain.IsDefaultAppDomain())
 		{
 			ReportInitFailure(h);
 		}
-		else if (btt())
+		else if (HasPerProcess())
 		{
-			SetHandleMessage((yq*)h, "The C++ module failed to load during process initialization.\n");
+			SetHandleMessage((gcroot*)h, "The C++ module failed to load during process initialization.\n");
 			_initatexit_m();
 			InitStringNil();
 			RegisterClassFactoryRelease();
-			alp = true;
-			aln = true;
+			InitializedPerProcess = true;
+			DefaultDomainEntered = true;
 		}
-		SetHandleMessage((yq*)h, "The C++ module failed to load during appdomain initialization.\n");
+		SetHandleMessage((gcroot*)h, "The C++ module failed to load during appdomain initialization.\n");
 		_initatexit_app_domain();
 		RegistrationCount = 1;
 		RegisterUnloadEvents(h);
 	}
 
 	[SecurityCritical]
-	internal static unsafe void buo()
+	internal static unsafe void UninitializeDefaultDomain()
 	{
 		if (IsNativeInitialized())
 		{

@@ -112,7 +112,7 @@ internal struct SpecialFolderOption
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct yq
+internal struct gcroot
 {
 }
 

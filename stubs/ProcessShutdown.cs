@@ -37,7 +37,7 @@ namespace ProcessShutdown
 	}
 
 	/// <summary>
-	/// Holds the yq message slot (a GCHandle) at +0.
+	/// Holds the gcroot message slot (a GCHandle) at +0.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
 	internal struct LanguageSupport
