@@ -3476,11 +3476,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Bit 0 of A_0 also frees the 72-byte block after bkt.
+	/// Bit 0 of A_0 also frees the 72-byte block after DestroyInputInfo.
 	/// </summary>
 	internal static unsafe void* DeleteInputInfo(InputInfo* h, uint A_0)
 	{
-		bkt(h);
+		DestroyInputInfo(h);
 		if ((A_0 & 1u) != 0u)
 		{
 			delete((void*)h, 72u);
@@ -3533,7 +3533,7 @@ internal partial class Module1
 		bool result = false;
 		if (*(int*)((byte*)h + 4) != 0)
 		{
-			blr(h);
+			ReleaseAllPrograms(h);
 			result = CloseWHouse(*(CELWHouse**)((byte*)h + 4)) != 0;
 			OrlibExit();
 			*(int*)((byte*)h + 4) = 0;
@@ -3629,20 +3629,20 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Calls blx on every kind's vector in the order of the table, and always returns true.
+	/// Calls ReleaseStudies on every kind's vector in the order of the table, and always returns true.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool ReleaseAllPrograms(WHManager* h)
 	{
-		blx(h, (std.cw*)((byte*)h + 8));
-		blx(h, (std.cw*)((byte*)h + 20));
-		blx(h, (std.cw*)((byte*)h + 32));
-		blx(h, (std.cw*)((byte*)h + 44));
-		blx(h, (std.cw*)((byte*)h + 56));
-		blx(h, (std.cw*)((byte*)h + 68));
-		blx(h, (std.cw*)((byte*)h + 80));
-		blx(h, (std.cw*)((byte*)h + 92));
-		blx(h, (std.cw*)((byte*)h + 104));
+		ReleaseStudies(h, (std.cw*)((byte*)h + 8));
+		ReleaseStudies(h, (std.cw*)((byte*)h + 20));
+		ReleaseStudies(h, (std.cw*)((byte*)h + 32));
+		ReleaseStudies(h, (std.cw*)((byte*)h + 44));
+		ReleaseStudies(h, (std.cw*)((byte*)h + 56));
+		ReleaseStudies(h, (std.cw*)((byte*)h + 68));
+		ReleaseStudies(h, (std.cw*)((byte*)h + 80));
+		ReleaseStudies(h, (std.cw*)((byte*)h + 92));
+		ReleaseStudies(h, (std.cw*)((byte*)h + 104));
 		return true;
 	}
 

@@ -15,7 +15,7 @@ internal struct WHManager
 	{
 		fixed (WHManager* h = &this)
 		{
-			Module1.blx(h, Module1.GetPortfolios(h, 2));
+			Module1.ReleaseStudies(h, Module1.GetPortfolios(h, 2));
 			Module1.LoadPrograms(h, 2, name);
 			Module1.LinkStudies(h);
 		}
@@ -260,7 +260,7 @@ internal partial class Module1
 	/// <summary>
 	/// Frees the three strings of an input.
 	/// </summary>
-	internal static unsafe void bkt(InputInfo* h)
+	internal static unsafe void DestroyInputInfo(InputInfo* h)
 	{
 		for (int offset = 0; offset < 72; offset += 24)
 		{
@@ -272,7 +272,7 @@ internal partial class Module1
 	/// Frees every StudyInfo of the vector, with its strings, inputs and vectors, then frees the
 	/// vector's buffer and leaves it empty, its three fields 0.
 	/// </summary>
-	internal static unsafe void blx(WHManager* h, std.cw* _Studies)
+	internal static unsafe void ReleaseStudies(WHManager* h, std.cw* _Studies)
 	{
 		for (uint i = 0; i < GetStudyCount(_Studies); i++)
 		{
@@ -292,13 +292,5 @@ internal partial class Module1
 			delete(study, 184u);
 		}
 		TidyStudies(_Studies);
-	}
-
-	/// <summary>
-	/// Releases all programs, which leaves every vector's fields 0, the 4 bytes at +8 among them.
-	/// </summary>
-	internal static unsafe void blr(WHManager* h)
-	{
-		ReleaseAllPrograms(h);
 	}
 }
