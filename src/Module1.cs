@@ -492,7 +492,7 @@ internal partial class Module1
 	[DllImport("tslib.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe std.cu* GetSpecialFolderPath(std.cu* strSrc, SpecialFolder folder, SpecialFolderOption option);
+	internal static extern unsafe std.WideString* GetSpecialFolderPath(std.WideString* strSrc, SpecialFolder folder, SpecialFolderOption option);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -572,7 +572,7 @@ internal partial class Module1
 	/// Limits a substring length to what remains after _Off. Size 10, offset 4 and a request of 100
 	/// give 6. _Off must not exceed the size, or the subtraction wraps.
 	/// </summary>
-	internal static unsafe uint ClampSuffixSize(std.cu* h, uint _Off, uint _Size)
+	internal static unsafe uint ClampSuffixSize(std.WideString* h, uint _Off, uint _Size)
 	{
 		uint remaining = (uint)(*(int*)((byte*)h + 16)) - _Off;
 		uint result;
@@ -637,7 +637,7 @@ internal partial class Module1
 		return (std.dq*)h;
 	}
 
-	internal static unsafe uint MaxStringSize(std.cu* h)
+	internal static unsafe uint MaxStringSize(std.WideString* h)
 	{
 		return 2147483646u;
 	}
@@ -882,7 +882,7 @@ internal partial class Module1
 	/// 8 or more, the characters live in a heap buffer whose pointer is at +0; otherwise they are
 	/// stored inline in the object. The caller must not pass a size above the capacity.
 	/// </summary>
-	internal static unsafe void SetStringSize(std.cu* h, uint _Newsize)
+	internal static unsafe void SetStringSize(std.WideString* h, uint _Newsize)
 	{
 		*(int*)((byte*)h + 16) = (int)_Newsize;
 		char* data;
@@ -925,25 +925,25 @@ internal partial class Module1
 		return *(StudyInfo***)h;
 	}
 
-	internal static unsafe std.dx* StudyVectorEnd(std.cw* h, std.dx* n)
+	internal static unsafe std.dx* StudyVectorEnd(std.StudyVector* h, std.dx* n)
 	{
 		*(int*)n = *(int*)((byte*)h + 4);
 		return n;
 	}
 
-	internal static unsafe std.dy* StudyVectorEnd(std.cw* h, std.dy* n)
+	internal static unsafe std.dy* StudyVectorEnd(std.StudyVector* h, std.dy* n)
 	{
 		*(int*)n = *(int*)((byte*)h + 4);
 		return n;
 	}
 
-	internal static unsafe std.dx* StudyVectorBegin(std.cw* h, std.dx* n)
+	internal static unsafe std.dx* StudyVectorBegin(std.StudyVector* h, std.dx* n)
 	{
 		*(int*)n = *(int*)h;
 		return n;
 	}
 
-	internal static unsafe std.dy* StudyVectorBegin(std.cw* h, std.dy* n)
+	internal static unsafe std.dy* StudyVectorBegin(std.StudyVector* h, std.dy* n)
 	{
 		*(int*)n = *(int*)h;
 		return n;
@@ -1020,7 +1020,7 @@ internal partial class Module1
 	/// The terminator slot does not count.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsInsideString(std.cu* h, char* _Ptr)
+	internal static unsafe bool IsInsideString(std.WideString* h, char* _Ptr)
 	{
 		if (_Ptr != null)
 		{
@@ -1059,7 +1059,7 @@ internal partial class Module1
 	/// characters so the terminator comes too. A large string hands over its buffer pointer and
 	/// clears _Right's pointer so the buffer is not freed twice. _Right is then reset through TidyString.
 	/// </summary>
-	internal static unsafe void TakeContents(std.cu* h, std.cu* _Right)
+	internal static unsafe void TakeContents(std.WideString* h, std.WideString* _Right)
 	{
 		if ((uint)(*(int*)((byte*)_Right + 20)) < 8u)
 		{
@@ -1083,7 +1083,7 @@ internal partial class Module1
 		TidyString(_Right, false, 0u);
 	}
 
-	internal static unsafe std.cu* MoveString(std.cu* _Arg)
+	internal static unsafe std.WideString* MoveString(std.WideString* _Arg)
 	{
 		return _Arg;
 	}
@@ -1647,7 +1647,7 @@ internal partial class Module1
 		*(byte*)((byte*)h + 47) = *(byte*)((byte*)src + 47);
 		*(ushort*)((byte*)h + 48) = *(ushort*)((byte*)src + 48);
 		*(byte*)((byte*)h + 50) = *(byte*)((byte*)src + 50);
-		AssignNarrowString((std.fh*)((byte*)h + 2), (std.fh*)((byte*)src + 2));
+		AssignNarrowString((std.NarrowString*)((byte*)h + 2), (std.NarrowString*)((byte*)src + 2));
 		*(int*)((byte*)h + 56) = 0;
 		*(int*)((byte*)h + 60) = 0;
 		*(int*)((byte*)h + 64) = 0;
@@ -1692,7 +1692,7 @@ internal partial class Module1
 	{
 		*(int*)h = 0;
 		*(int*)((byte*)h + 4) = 0;
-		*(std.kp**)h = CreateTreeHead((std.kr*)h);
+		*(std.TreeNode**)h = CreateTreeHead((std.kr*)h);
 		return h;
 	}
 
@@ -1731,7 +1731,7 @@ internal partial class Module1
 		return h;
 	}
 
-	internal static unsafe std.cu* AssignStdWideString(std.cu* h, std.cu* _Right)
+	internal static unsafe std.WideString* AssignStdWideString(std.WideString* h, std.WideString* _Right)
 	{
 		if ((nint)h != (nint)_Right)
 		{
@@ -1740,7 +1740,7 @@ internal partial class Module1
 		return h;
 	}
 
-	internal static unsafe std.fh* AssignNarrowString(std.fh* h, std.fh* _Right)
+	internal static unsafe std.NarrowString* AssignNarrowString(std.NarrowString* h, std.NarrowString* _Right)
 	{
 		if ((nint)h != (nint)_Right)
 		{
@@ -1798,20 +1798,20 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe std.ki* GetMapNode(std.kh* h)
+	internal static unsafe std.MapNode* GetMapNode(std.kh* h)
 	{
-		return *(std.ki**)h;
+		return *(std.MapNode**)h;
 	}
 
-	internal static unsafe std.gm* InitMapIterator(std.gm* h, std.ki* _Pnode, std.kj* _Plist)
+	internal static unsafe std.gm* InitMapIterator(std.gm* h, std.MapNode* _Pnode, std.kj* _Plist)
 	{
-		*(std.ki**)h = _Pnode;
+		*(std.MapNode**)h = _Pnode;
 		return h;
 	}
 
-	internal static unsafe std.ki** GetMapHeadPtr(std.kk* h)
+	internal static unsafe std.MapNode** GetMapHeadPtr(std.kk* h)
 	{
-		return (std.ki**)h;
+		return (std.MapNode**)h;
 	}
 
 	internal static unsafe std.kj* GetMapProxy(std.kk* h)
@@ -1825,9 +1825,9 @@ internal partial class Module1
 		DeallocateAligned(*(void**)h, 1u, 44u);
 	}
 
-	internal static unsafe std.au* InitTreeIterator(std.au* h, std.kp* _Pnode, std.kq* _Plist)
+	internal static unsafe std.au* InitTreeIterator(std.au* h, std.TreeNode* _Pnode, std.kq* _Plist)
 	{
-		*(std.kp**)h = _Pnode;
+		*(std.TreeNode**)h = _Pnode;
 		return h;
 	}
 
@@ -1842,9 +1842,9 @@ internal partial class Module1
 		return (uint*)((byte*)h + 4);
 	}
 
-	internal static unsafe std.kp** GetTreeHeadPtr(std.kr* h)
+	internal static unsafe std.TreeNode** GetTreeHeadPtr(std.kr* h)
 	{
-		return (std.kp**)h;
+		return (std.TreeNode**)h;
 	}
 
 	internal static unsafe std.kq* GetTreeProxy(std.kr* h)
@@ -1858,9 +1858,9 @@ internal partial class Module1
 		DeallocateAligned(*(void**)h, 1u, 184u);
 	}
 
-	internal static unsafe std.kp** GetTreeHeadValue(std.az* h)
+	internal static unsafe std.TreeNode** GetTreeHeadValue(std.az* h)
 	{
-		return *(std.kp***)h;
+		return *(std.TreeNode***)h;
 	}
 
 	internal static unsafe std.az* AssignTree(std.az* h, std.az* _Right)
@@ -1878,7 +1878,7 @@ internal partial class Module1
 	{
 		*(int*)h = 0;
 		*(int*)((byte*)h + 4) = 0;
-		*(std.kp**)h = CreateTreeHead((std.kr*)h);
+		*(std.TreeNode**)h = CreateTreeHead((std.kr*)h);
 		return h;
 	}
 
@@ -1932,12 +1932,12 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe std.cu* AssignStdWideStringAll(std.cu* h, std.cu* _Right)
+	internal static unsafe std.WideString* AssignStdWideStringAll(std.WideString* h, std.WideString* _Right)
 	{
 		return AssignString(h, _Right, 0u, uint.MaxValue);
 	}
 
-	internal static unsafe std.fh* AssignNarrowStringAll(std.fh* h, std.fh* _Right)
+	internal static unsafe std.NarrowString* AssignNarrowStringAll(std.NarrowString* h, std.NarrowString* _Right)
 	{
 		return AssignNarrowString(h, _Right, 0u, uint.MaxValue);
 	}
@@ -1952,18 +1952,18 @@ internal partial class Module1
 		return (std.kj*)h;
 	}
 
-	internal static unsafe std.ay* InitMapConstIterator(std.ay* h, std.ki* _Pnode, std.kj* _Plist)
+	internal static unsafe std.ay* InitMapConstIterator(std.ay* h, std.MapNode* _Pnode, std.kj* _Plist)
 	{
-		*(std.ki**)h = _Pnode;
+		*(std.MapNode**)h = _Pnode;
 		return h;
 	}
 
-	internal static unsafe void FreeMapNode(std.kk* h, std.ki* _Pnode)
+	internal static unsafe void FreeMapNode(std.kk* h, std.MapNode* _Pnode)
 	{
 		DeallocateAligned((void*)_Pnode, 1u, 44u);
 	}
 
-	internal static unsafe std.lk* GetMapNodeValue(std.ki* _Pnode)
+	internal static unsafe std.lk* GetMapNodeValue(std.MapNode* _Pnode)
 	{
 		return (std.lk*)((byte*)_Pnode + 16);
 	}
@@ -1984,15 +1984,15 @@ internal partial class Module1
 		return h;
 	}
 
-	internal static unsafe std.av* InitTreeConstIterator(std.av* h, std.kp* _Pnode, std.kq* _Plist)
+	internal static unsafe std.av* InitTreeConstIterator(std.av* h, std.TreeNode* _Pnode, std.kq* _Plist)
 	{
-		*(std.kp**)h = _Pnode;
+		*(std.TreeNode**)h = _Pnode;
 		return h;
 	}
 
-	internal static unsafe std.kp** GetTreeHeadPtr2(std.kr* h)
+	internal static unsafe std.TreeNode** GetTreeHeadPtr2(std.kr* h)
 	{
-		return (std.kp**)h;
+		return (std.TreeNode**)h;
 	}
 
 	internal static unsafe std.kq* GetTreeProxy2(std.kr* h)
@@ -2020,7 +2020,7 @@ internal partial class Module1
 		return (std.kt*)h;
 	}
 
-	internal static unsafe void FreeTreeNode(std.kr* h, std.kp* _Pnode)
+	internal static unsafe void FreeTreeNode(std.kr* h, std.TreeNode* _Pnode)
 	{
 		DeallocateAligned((void*)_Pnode, 1u, 184u);
 	}
@@ -2033,13 +2033,13 @@ internal partial class Module1
 	{
 		*(int*)h = 0;
 		*(int*)((byte*)h + 4) = 0;
-		*(std.kp**)h = CreateTreeHead(h);
+		*(std.TreeNode**)h = CreateTreeHead(h);
 		return h;
 	}
 
-	internal static unsafe std.kp** GetTreeNodeLeft(std.kp* _Pnode)
+	internal static unsafe std.TreeNode** GetTreeNodeLeft(std.TreeNode* _Pnode)
 	{
-		return (std.kp**)_Pnode;
+		return (std.TreeNode**)_Pnode;
 	}
 
 	internal static unsafe void AttachStringData(ATL.hw* h, ATL.CStringData* pData)
@@ -2092,7 +2092,7 @@ internal partial class Module1
 		return (std.kd*)h;
 	}
 
-	internal static unsafe uint ClampSuffixSize(std.fh* h, uint _Off, uint _Size)
+	internal static unsafe uint ClampSuffixSize(std.NarrowString* h, uint _Off, uint _Size)
 	{
 		uint remaining = (uint)(*(int*)((byte*)h + 16)) - _Off;
 		uint result;
@@ -2107,9 +2107,9 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe std.kh* InitMapUncheckedIterator(std.kh* h, std.ki* _Pnode, std.kj* _Plist)
+	internal static unsafe std.kh* InitMapUncheckedIterator(std.kh* h, std.MapNode* _Pnode, std.kj* _Plist)
 	{
-		*(std.ki**)h = _Pnode;
+		*(std.MapNode**)h = _Pnode;
 		return h;
 	}
 
@@ -2119,12 +2119,12 @@ internal partial class Module1
 		return *(int*)h != *(int*)_Right;
 	}
 
-	internal static unsafe std.lk* GetMapNodeValue2(std.ki* _Pnode)
+	internal static unsafe std.lk* GetMapNodeValue2(std.MapNode* _Pnode)
 	{
 		return (std.lk*)((byte*)_Pnode + 16);
 	}
 
-	internal static unsafe void DeallocateMapNodes(std.mf* h, std.ki* _Ptr, uint _Count)
+	internal static unsafe void DeallocateMapNodes(std.mf* h, std.MapNode* _Ptr, uint _Count)
 	{
 		DeallocateAligned((void*)_Ptr, _Count, 44u);
 	}
@@ -2136,37 +2136,37 @@ internal partial class Module1
 
 	internal static unsafe void AllocMapHead(std.kk* h)
 	{
-		*(std.ki**)h = CreateMapHead(h);
+		*(std.MapNode**)h = CreateMapHead(h);
 	}
 
-	internal static unsafe std.ki** GetMapNodeRight(std.ki* _Pnode)
+	internal static unsafe std.MapNode** GetMapNodeRight(std.MapNode* _Pnode)
 	{
-		return (std.ki**)((byte*)_Pnode + 8);
+		return (std.MapNode**)((byte*)_Pnode + 8);
 	}
 
-	internal static unsafe std.ki** GetMapNodeParent(std.ki* _Pnode)
+	internal static unsafe std.MapNode** GetMapNodeParent(std.MapNode* _Pnode)
 	{
-		return (std.ki**)((byte*)_Pnode + 4);
+		return (std.MapNode**)((byte*)_Pnode + 4);
 	}
 
-	internal static unsafe std.ki** GetMapNodeLeft(std.ki* _Pnode)
+	internal static unsafe std.MapNode** GetMapNodeLeft(std.MapNode* _Pnode)
 	{
-		return (std.ki**)_Pnode;
+		return (std.MapNode**)_Pnode;
 	}
 
-	internal static unsafe std.ki** GetMapHeadValue(std.be* h)
+	internal static unsafe std.MapNode** GetMapHeadValue(std.be* h)
 	{
-		return *(std.ki***)h;
+		return *(std.MapNode***)h;
 	}
 
-	internal static unsafe std.kp* GetTreeIteratorNode(std.mg* h)
+	internal static unsafe std.TreeNode* GetTreeIteratorNode(std.mg* h)
 	{
-		return *(std.kp**)h;
+		return *(std.TreeNode**)h;
 	}
 
-	internal static unsafe std.mg* InitTreeUncheckedIterator(std.mg* h, std.kp* _Pnode, std.kq* _Plist)
+	internal static unsafe std.mg* InitTreeUncheckedIterator(std.mg* h, std.TreeNode* _Pnode, std.kq* _Plist)
 	{
-		*(std.kp**)h = _Pnode;
+		*(std.TreeNode**)h = _Pnode;
 		return h;
 	}
 
@@ -2200,17 +2200,17 @@ internal partial class Module1
 		return (std.lq*)h;
 	}
 
-	internal static unsafe std.go* GetTreeNodeValue(std.kp* _Pnode)
+	internal static unsafe std.go* GetTreeNodeValue(std.TreeNode* _Pnode)
 	{
 		return (std.go*)((byte*)_Pnode + 16);
 	}
 
-	internal static unsafe std.kp** GetTreeNodeLeft2(std.kp* _Pnode)
+	internal static unsafe std.TreeNode** GetTreeNodeLeft2(std.TreeNode* _Pnode)
 	{
-		return (std.kp**)_Pnode;
+		return (std.TreeNode**)_Pnode;
 	}
 
-	internal static unsafe void DeallocateTreeNodes(std.lq* h, std.kp* _Ptr, uint _Count)
+	internal static unsafe void DeallocateTreeNodes(std.lq* h, std.TreeNode* _Ptr, uint _Count)
 	{
 		DeallocateAligned((void*)_Ptr, _Count, 184u);
 	}
@@ -2222,42 +2222,42 @@ internal partial class Module1
 
 	internal static unsafe void AllocTreeHead(std.kr* h)
 	{
-		*(std.kp**)h = CreateTreeHead(h);
+		*(std.TreeNode**)h = CreateTreeHead(h);
 	}
 
-	internal static unsafe std.go* GetTreeNodeValue2(std.kp* _Pnode)
+	internal static unsafe std.go* GetTreeNodeValue2(std.TreeNode* _Pnode)
 	{
 		return (std.go*)((byte*)_Pnode + 16);
 	}
 
-	internal static unsafe std.kp** GetTreeNodeRight(std.kp* _Pnode)
+	internal static unsafe std.TreeNode** GetTreeNodeRight(std.TreeNode* _Pnode)
 	{
-		return (std.kp**)((byte*)_Pnode + 8);
+		return (std.TreeNode**)((byte*)_Pnode + 8);
 	}
 
-	internal static unsafe std.kp** GetTreeNodeParent(std.kp* _Pnode)
+	internal static unsafe std.TreeNode** GetTreeNodeParent(std.TreeNode* _Pnode)
 	{
-		return (std.kp**)((byte*)_Pnode + 4);
+		return (std.TreeNode**)((byte*)_Pnode + 4);
 	}
 
-	internal static unsafe sbyte* GetTreeNodeIsNil(std.kp* _Pnode)
+	internal static unsafe sbyte* GetTreeNodeIsNil(std.TreeNode* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 13);
 	}
 
-	internal static unsafe sbyte* GetTreeNodeColor(std.kp* _Pnode)
+	internal static unsafe sbyte* GetTreeNodeColor(std.TreeNode* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 12);
 	}
 
-	internal static unsafe std.kp** GetTreeRootPtr(std.az* h)
+	internal static unsafe std.TreeNode** GetTreeRootPtr(std.az* h)
 	{
-		return (std.kp**)(*(byte**)h + 4);
+		return (std.TreeNode**)(*(byte**)h + 4);
 	}
 
-	internal static unsafe std.kp** GetTreeRightmostPtr(std.az* h)
+	internal static unsafe std.TreeNode** GetTreeRightmostPtr(std.az* h)
 	{
-		return (std.kp**)(*(byte**)h + 8);
+		return (std.TreeNode**)(*(byte**)h + 8);
 	}
 
 	/// <summary>
@@ -2265,15 +2265,15 @@ internal partial class Module1
 	/// children. A node is a leaf marker when the byte at +13 is non-zero. Each node's plot data at
 	/// +20 is destroyed before its 184-byte block is freed.
 	/// </summary>
-	internal static unsafe void EraseTree(std.az* h, std.kp* _Rootnode)
+	internal static unsafe void EraseTree(std.az* h, std.TreeNode* _Rootnode)
 	{
-		std.kp* node = _Rootnode;
+		std.TreeNode* node = _Rootnode;
 		if (*(sbyte*)((byte*)_Rootnode + 13) == 0)
 		{
 			do
 			{
-				EraseTree(h, *(std.kp**)((byte*)node + 8));
-				node = *(std.kp**)node;
+				EraseTree(h, *(std.TreeNode**)((byte*)node + 8));
+				node = *(std.TreeNode**)node;
 				std.go* value = (std.go*)((byte*)_Rootnode + 16);
 				DestroyPlotInfo((ELPlots.CELPlotInfo*)((byte*)value + 4));
 				DeallocateAligned((void*)_Rootnode, 1u, 184u);
@@ -2298,7 +2298,7 @@ internal partial class Module1
 		return (std.kd*)h;
 	}
 
-	internal static unsafe uint MaxNarrowStringSize(std.fh* h)
+	internal static unsafe uint MaxNarrowStringSize(std.NarrowString* h)
 	{
 		return 4294967294u;
 	}
@@ -2325,22 +2325,22 @@ internal partial class Module1
 		return h;
 	}
 
-	internal static unsafe std.ki** GetMapNodeRight2(std.ki* _Pnode)
+	internal static unsafe std.MapNode** GetMapNodeRight2(std.MapNode* _Pnode)
 	{
-		return (std.ki**)((byte*)_Pnode + 8);
+		return (std.MapNode**)((byte*)_Pnode + 8);
 	}
 
-	internal static unsafe std.ki** GetMapNodeParent2(std.ki* _Pnode)
+	internal static unsafe std.MapNode** GetMapNodeParent2(std.MapNode* _Pnode)
 	{
-		return (std.ki**)((byte*)_Pnode + 4);
+		return (std.MapNode**)((byte*)_Pnode + 4);
 	}
 
-	internal static unsafe std.ki** GetMapNodeLeft2(std.ki* _Pnode)
+	internal static unsafe std.MapNode** GetMapNodeLeft2(std.MapNode* _Pnode)
 	{
-		return (std.ki**)_Pnode;
+		return (std.MapNode**)_Pnode;
 	}
 
-	internal static unsafe void DeallocateMapNodes(std.mq* h, std.ki* _Ptr, uint _Count)
+	internal static unsafe void DeallocateMapNodes(std.mq* h, std.MapNode* _Ptr, uint _Count)
 	{
 		DeallocateAligned((void*)_Ptr, _Count, 44u);
 	}
@@ -2350,52 +2350,52 @@ internal partial class Module1
 		return (uint*)((byte*)h + 4);
 	}
 
-	internal static unsafe std.ki** GetMapHeadPtr2(std.kk* h)
+	internal static unsafe std.MapNode** GetMapHeadPtr2(std.kk* h)
 	{
-		return (std.ki**)h;
+		return (std.MapNode**)h;
 	}
 
-	internal static unsafe sbyte* GetMapNodeIsNil(std.ki* _Pnode)
-	{
-		return (sbyte*)((byte*)_Pnode + 13);
-	}
-
-	internal static unsafe sbyte* GetMapNodeColor(std.ki* _Pnode)
-	{
-		return (sbyte*)((byte*)_Pnode + 12);
-	}
-
-	internal static unsafe std.ki** GetMapRootPtr(std.be* h)
-	{
-		return (std.ki**)(*(byte**)h + 4);
-	}
-
-	internal static unsafe std.ki** GetMapRightmostPtr(std.be* h)
-	{
-		return (std.ki**)(*(byte**)h + 8);
-	}
-
-	internal static unsafe std.kp** GetTreeNodeRight2(std.kp* _Pnode)
-	{
-		return (std.kp**)((byte*)_Pnode + 8);
-	}
-
-	internal static unsafe std.kp** GetTreeNodeParent2(std.kp* _Pnode)
-	{
-		return (std.kp**)((byte*)_Pnode + 4);
-	}
-
-	internal static unsafe sbyte* GetTreeNodeIsNil2(std.kp* _Pnode)
+	internal static unsafe sbyte* GetMapNodeIsNil(std.MapNode* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 13);
 	}
 
-	internal static unsafe sbyte* GetTreeNodeColor2(std.kp* _Pnode)
+	internal static unsafe sbyte* GetMapNodeColor(std.MapNode* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 12);
 	}
 
-	internal static unsafe void DeallocateTreeNodes(std.mt* h, std.kp* _Ptr, uint _Count)
+	internal static unsafe std.MapNode** GetMapRootPtr(std.be* h)
+	{
+		return (std.MapNode**)(*(byte**)h + 4);
+	}
+
+	internal static unsafe std.MapNode** GetMapRightmostPtr(std.be* h)
+	{
+		return (std.MapNode**)(*(byte**)h + 8);
+	}
+
+	internal static unsafe std.TreeNode** GetTreeNodeRight2(std.TreeNode* _Pnode)
+	{
+		return (std.TreeNode**)((byte*)_Pnode + 8);
+	}
+
+	internal static unsafe std.TreeNode** GetTreeNodeParent2(std.TreeNode* _Pnode)
+	{
+		return (std.TreeNode**)((byte*)_Pnode + 4);
+	}
+
+	internal static unsafe sbyte* GetTreeNodeIsNil2(std.TreeNode* _Pnode)
+	{
+		return (sbyte*)((byte*)_Pnode + 13);
+	}
+
+	internal static unsafe sbyte* GetTreeNodeColor2(std.TreeNode* _Pnode)
+	{
+		return (sbyte*)((byte*)_Pnode + 12);
+	}
+
+	internal static unsafe void DeallocateTreeNodes(std.mt* h, std.TreeNode* _Ptr, uint _Count)
 	{
 		DeallocateAligned((void*)_Ptr, _Count, 184u);
 	}
@@ -2410,19 +2410,19 @@ internal partial class Module1
 		return (sbyte*)AllocateAligned(_Count, 1u, true);
 	}
 
-	internal static unsafe sbyte* GetMapNodeIsNil2(std.ki* _Pnode)
+	internal static unsafe sbyte* GetMapNodeIsNil2(std.MapNode* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 13);
 	}
 
-	internal static unsafe sbyte* GetMapNodeColor2(std.ki* _Pnode)
+	internal static unsafe sbyte* GetMapNodeColor2(std.MapNode* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 12);
 	}
 
-	internal static unsafe std.ki* AllocateMapNodes(std.mf* h, uint _Count)
+	internal static unsafe std.MapNode* AllocateMapNodes(std.mf* h, uint _Count)
 	{
-		return (std.ki*)AllocateAligned(_Count, 44u, true);
+		return (std.MapNode*)AllocateAligned(_Count, 44u, true);
 	}
 
 	internal static unsafe std.kj* GetMapProxy2(std.kk* h)
@@ -2430,9 +2430,9 @@ internal partial class Module1
 		return (std.kj*)h;
 	}
 
-	internal static unsafe std.kp* AllocateTreeNodes(std.lq* h, uint _Count)
+	internal static unsafe std.TreeNode* AllocateTreeNodes(std.lq* h, uint _Count)
 	{
-		return (std.kp*)AllocateAligned(_Count, 184u, true);
+		return (std.TreeNode*)AllocateAligned(_Count, 184u, true);
 	}
 
 	internal static unsafe uint MaxNarrowAllocSize(std.mc* _Al)
@@ -2455,14 +2455,14 @@ internal partial class Module1
 		return (std.kj*)h;
 	}
 
-	internal static unsafe std.ki* AllocateMapNodes(std.mq* h, uint _Count)
+	internal static unsafe std.MapNode* AllocateMapNodes(std.mq* h, uint _Count)
 	{
-		return (std.ki*)AllocateAligned(_Count, 44u, true);
+		return (std.MapNode*)AllocateAligned(_Count, 44u, true);
 	}
 
-	internal static unsafe std.kp* AllocateTreeNodes(std.mt* h, uint _Count)
+	internal static unsafe std.TreeNode* AllocateTreeNodes(std.mt* h, uint _Count)
 	{
-		return (std.kp*)AllocateAligned(_Count, 184u, true);
+		return (std.TreeNode*)AllocateAligned(_Count, 184u, true);
 	}
 
 	internal static unsafe uint MaxNarrowAllocSize2(std.mc* h)
@@ -2703,21 +2703,21 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe std.ki** ForwardMapNode(std.ki** _Val)
+	internal static unsafe std.MapNode** ForwardMapNode(std.MapNode** _Val)
 	{
 		return _Val;
 	}
 
-	internal static unsafe void DestroyMapNodePointer(std.mf* h, std.ki** _Ptr)
+	internal static unsafe void DestroyMapNodePointer(std.mf* h, std.MapNode** _Ptr)
 	{
 	}
 
-	internal static unsafe std.kp** ForwardTreeNode(std.kp** _Val)
+	internal static unsafe std.TreeNode** ForwardTreeNode(std.TreeNode** _Val)
 	{
 		return _Val;
 	}
 
-	internal static unsafe void DestroyTreeNodePointer(std.lq* h, std.kp** _Ptr)
+	internal static unsafe void DestroyTreeNodePointer(std.lq* h, std.TreeNode** _Ptr)
 	{
 	}
 
@@ -2749,7 +2749,7 @@ internal partial class Module1
 		return _Val;
 	}
 
-	internal static unsafe void ConstructMapNodePointer(std.mf* h, std.ki** _Ptr, std.ki** n)
+	internal static unsafe void ConstructMapNodePointer(std.mf* h, std.MapNode** _Ptr, std.MapNode** n)
 	{
 		if (_Ptr != null)
 		{
@@ -2757,7 +2757,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ConstructTreeNodePointer(std.lq* h, std.kp** _Ptr, std.kp** n)
+	internal static unsafe void ConstructTreeNodePointer(std.lq* h, std.TreeNode** _Ptr, std.TreeNode** n)
 	{
 		if (_Ptr != null)
 		{
@@ -2843,7 +2843,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void DestroyMapNodePointer(std.mq* _Al, std.ki** _Ptr)
+	internal static unsafe void DestroyMapNodePointer(std.mq* _Al, std.MapNode** _Ptr)
 	{
 	}
 
@@ -2857,7 +2857,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal static unsafe void DestroyTreeNodePointer(std.mt* _Al, std.kp** _Ptr)
+	internal static unsafe void DestroyTreeNodePointer(std.mt* _Al, std.TreeNode** _Ptr)
 	{
 	}
 
@@ -2887,12 +2887,12 @@ internal partial class Module1
 		DestroyPlotInfo((ELPlots.CELPlotInfo*)((byte*)_Ptr + 4));
 	}
 
-	internal static unsafe std.ki** ForwardMapNode2(std.ki** _Arg)
+	internal static unsafe std.MapNode** ForwardMapNode2(std.MapNode** _Arg)
 	{
 		return _Arg;
 	}
 
-	internal static unsafe void ConstructMapNodePointer(std.mq* _Al, std.ki** _Ptr, std.ki** h)
+	internal static unsafe void ConstructMapNodePointer(std.mq* _Al, std.MapNode** _Ptr, std.MapNode** h)
 	{
 		if (_Ptr != null)
 		{
@@ -2900,12 +2900,12 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe std.kp** ForwardTreeNode2(std.kp** _Arg)
+	internal static unsafe std.TreeNode** ForwardTreeNode2(std.TreeNode** _Arg)
 	{
 		return _Arg;
 	}
 
-	internal static unsafe void ConstructTreeNodePointer(std.mt* _Al, std.kp** _Ptr, std.kp** h)
+	internal static unsafe void ConstructTreeNodePointer(std.mt* _Al, std.TreeNode** _Ptr, std.TreeNode** h)
 	{
 		if (_Ptr != null)
 		{
@@ -2960,7 +2960,7 @@ internal partial class Module1
 		return true;
 	}
 
-	internal static unsafe std.kp* CopyTreeNode(std.az* h, std.go* _Val, std.az._Copy_tag __unnamed001, std.bb __unnamed002)
+	internal static unsafe std.TreeNode* CopyTreeNode(std.az* h, std.go* _Val, std.az._Copy_tag __unnamed001, std.bb __unnamed002)
 	{
 		return CreateTreeNode((std.kr*)h, _Val);
 	}
@@ -2977,11 +2977,11 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void DestroyMapNodePointer2(std.mq* h, std.ki** _Ptr)
+	internal static unsafe void DestroyMapNodePointer2(std.mq* h, std.MapNode** _Ptr)
 	{
 	}
 
-	internal static unsafe void DestroyTreeNodePointer2(std.mt* h, std.kp** _Ptr)
+	internal static unsafe void DestroyTreeNodePointer2(std.mt* h, std.TreeNode** _Ptr)
 	{
 	}
 
@@ -2990,7 +2990,7 @@ internal partial class Module1
 		DestroyPlotInfo((ELPlots.CELPlotInfo*)((byte*)_Ptr + 4));
 	}
 
-	internal static unsafe void ConstructMapNodePointer2(std.mq* h, std.ki** _Ptr, std.ki** n)
+	internal static unsafe void ConstructMapNodePointer2(std.mq* h, std.MapNode** _Ptr, std.MapNode** n)
 	{
 		if (_Ptr != null)
 		{
@@ -2998,7 +2998,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ConstructTreeNodePointer2(std.mt* h, std.kp** _Ptr, std.kp** n)
+	internal static unsafe void ConstructTreeNodePointer2(std.mt* h, std.TreeNode** _Ptr, std.TreeNode** n)
 	{
 		if (_Ptr != null)
 		{
@@ -3024,12 +3024,12 @@ internal partial class Module1
 		DestroyPlotInfo((ELPlots.CELPlotInfo*)((byte*)h + 4));
 	}
 
-	internal static unsafe void FreeMapNode2(std.kk* h, std.ki* _Pnode)
+	internal static unsafe void FreeMapNode2(std.kk* h, std.MapNode* _Pnode)
 	{
 		DeallocateAligned((void*)_Pnode, 1u, 44u);
 	}
 
-	internal static unsafe void FreeTreeNode2(std.kr* h, std.kp* _Pnode)
+	internal static unsafe void FreeTreeNode2(std.kr* h, std.TreeNode* _Pnode)
 	{
 		DeallocateAligned((void*)_Pnode, 1u, 184u);
 	}
@@ -3114,7 +3114,7 @@ internal partial class Module1
 	{
 		*(int*)h = 0;
 		*(int*)((byte*)h + 4) = 0;
-		*(std.ki**)h = CreateMapHead(h);
+		*(std.MapNode**)h = CreateMapHead(h);
 		return h;
 	}
 
@@ -3194,7 +3194,7 @@ internal partial class Module1
 		return h;
 	}
 
-	internal static unsafe std.ki* CopyMapNode(std.be* h, std.lk* _Val, std.be._Copy_tag __unnamed001, std.bb __unnamed002)
+	internal static unsafe std.MapNode* CopyMapNode(std.be* h, std.lk* _Val, std.be._Copy_tag __unnamed001, std.bb __unnamed002)
 	{
 		return CreateMapNode((std.kk*)h, _Val);
 	}
@@ -3277,19 +3277,19 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe std.cw* GetSubStudies(StudyInfo* h)
+	internal static unsafe std.StudyVector* GetSubStudies(StudyInfo* h)
 	{
-		return (std.cw*)((byte*)h + 148);
+		return (std.StudyVector*)((byte*)h + 148);
 	}
 
-	internal static unsafe std.cw* GetRelatedStudies(StudyInfo* h)
+	internal static unsafe std.StudyVector* GetRelatedStudies(StudyInfo* h)
 	{
-		return (std.cw*)((byte*)h + 160);
+		return (std.StudyVector*)((byte*)h + 160);
 	}
 
-	internal static unsafe std.cv* GetInputs(StudyInfo* h)
+	internal static unsafe std.InputVector* GetInputs(StudyInfo* h)
 	{
-		return (std.cv*)((byte*)h + 172);
+		return (std.InputVector*)((byte*)h + 172);
 	}
 
 	internal static unsafe int GetId(StudyInfo* h)
@@ -3372,13 +3372,13 @@ internal partial class Module1
 		return *(InputInfo***)h;
 	}
 
-	internal static unsafe std.xz* InputVectorEnd(std.cv* h, std.xz* n)
+	internal static unsafe std.xz* InputVectorEnd(std.InputVector* h, std.xz* n)
 	{
 		*(int*)n = *(int*)((byte*)h + 4);
 		return n;
 	}
 
-	internal static unsafe std.xz* InputVectorBegin(std.cv* h, std.xz* n)
+	internal static unsafe std.xz* InputVectorBegin(std.InputVector* h, std.xz* n)
 	{
 		*(int*)n = *(int*)h;
 		return n;
@@ -3512,12 +3512,12 @@ internal partial class Module1
 	{
 		if ((nint)src != (nint)h)
 		{
-			AssignNarrowString((std.fh*)h, (std.fh*)src);
-			AssignNarrowString((std.fh*)((byte*)h + 24), (std.fh*)((byte*)src + 24));
+			AssignNarrowString((std.NarrowString*)h, (std.NarrowString*)src);
+			AssignNarrowString((std.NarrowString*)((byte*)h + 24), (std.NarrowString*)((byte*)src + 24));
 			*(int*)((byte*)h + 96) = *(int*)((byte*)src + 96);
 			*(int*)((byte*)h + 100) = *(int*)((byte*)src + 100);
-			AssignNarrowString((std.fh*)((byte*)h + 48), (std.fh*)((byte*)src + 48));
-			AssignNarrowString((std.fh*)((byte*)h + 72), (std.fh*)((byte*)src + 72));
+			AssignNarrowString((std.NarrowString*)((byte*)h + 48), (std.NarrowString*)((byte*)src + 48));
+			AssignNarrowString((std.NarrowString*)((byte*)h + 72), (std.NarrowString*)((byte*)src + 72));
 		}
 		return h;
 	}
@@ -3592,37 +3592,37 @@ internal partial class Module1
 	/// Uses the same kind-to-offset table as GetWHCount, so the two must change together. A kind
 	/// not listed returns null, and callers must check for it.
 	/// </summary>
-	internal static unsafe std.cw* GetPortfolios(WHManager* h, int nWHType)
+	internal static unsafe std.StudyVector* GetPortfolios(WHManager* h, int nWHType)
 	{
-		std.cw* result = null;
+		std.StudyVector* result = null;
 		switch (nWHType)
 		{
 		case 2:
-			result = (std.cw*)((byte*)h + 8);
+			result = (std.StudyVector*)((byte*)h + 8);
 			break;
 		case 1:
-			result = (std.cw*)((byte*)h + 20);
+			result = (std.StudyVector*)((byte*)h + 20);
 			break;
 		case 4:
-			result = (std.cw*)((byte*)h + 32);
+			result = (std.StudyVector*)((byte*)h + 32);
 			break;
 		case 0:
-			result = (std.cw*)((byte*)h + 44);
+			result = (std.StudyVector*)((byte*)h + 44);
 			break;
 		case 3:
-			result = (std.cw*)((byte*)h + 56);
+			result = (std.StudyVector*)((byte*)h + 56);
 			break;
 		case 1026:
-			result = (std.cw*)((byte*)h + 68);
+			result = (std.StudyVector*)((byte*)h + 68);
 			break;
 		case 2562:
-			result = (std.cw*)((byte*)h + 80);
+			result = (std.StudyVector*)((byte*)h + 80);
 			break;
 		case 3074:
-			result = (std.cw*)((byte*)h + 92);
+			result = (std.StudyVector*)((byte*)h + 92);
 			break;
 		case 1282:
-			result = (std.cw*)((byte*)h + 104);
+			result = (std.StudyVector*)((byte*)h + 104);
 			break;
 		}
 		return result;
@@ -3634,15 +3634,15 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool ReleaseAllPrograms(WHManager* h)
 	{
-		ReleaseStudies(h, (std.cw*)((byte*)h + 8));
-		ReleaseStudies(h, (std.cw*)((byte*)h + 20));
-		ReleaseStudies(h, (std.cw*)((byte*)h + 32));
-		ReleaseStudies(h, (std.cw*)((byte*)h + 44));
-		ReleaseStudies(h, (std.cw*)((byte*)h + 56));
-		ReleaseStudies(h, (std.cw*)((byte*)h + 68));
-		ReleaseStudies(h, (std.cw*)((byte*)h + 80));
-		ReleaseStudies(h, (std.cw*)((byte*)h + 92));
-		ReleaseStudies(h, (std.cw*)((byte*)h + 104));
+		ReleaseStudies(h, (std.StudyVector*)((byte*)h + 8));
+		ReleaseStudies(h, (std.StudyVector*)((byte*)h + 20));
+		ReleaseStudies(h, (std.StudyVector*)((byte*)h + 32));
+		ReleaseStudies(h, (std.StudyVector*)((byte*)h + 44));
+		ReleaseStudies(h, (std.StudyVector*)((byte*)h + 56));
+		ReleaseStudies(h, (std.StudyVector*)((byte*)h + 68));
+		ReleaseStudies(h, (std.StudyVector*)((byte*)h + 80));
+		ReleaseStudies(h, (std.StudyVector*)((byte*)h + 92));
+		ReleaseStudies(h, (std.StudyVector*)((byte*)h + 104));
 		return true;
 	}
 
@@ -3693,22 +3693,22 @@ internal partial class Module1
 	/// Empties the vector by moving last back to first. The capacity and the pointed-to objects are
 	/// left untouched.
 	/// </summary>
-	internal static unsafe void ClearInputs(std.cv* h)
+	internal static unsafe void ClearInputs(std.InputVector* h)
 	{
 		*(int*)((byte*)h + 4) = *(int*)h;
 	}
 
-	internal static unsafe uint GetInputCount(std.cv* h)
+	internal static unsafe uint GetInputCount(std.InputVector* h)
 	{
 		return (uint)(*(int*)((byte*)h + 4) - *(int*)h >> 2);
 	}
 
-	internal static unsafe void FreeInputs(std.cv* h)
+	internal static unsafe void FreeInputs(std.InputVector* h)
 	{
 		TidyInputs(h);
 	}
 
-	internal static unsafe std.cv* InitInputs(std.cv* h)
+	internal static unsafe std.InputVector* InitInputs(std.InputVector* h)
 	{
 		*(int*)h = 0;
 		*(int*)((byte*)h + 4) = 0;
@@ -3716,28 +3716,28 @@ internal partial class Module1
 		return h;
 	}
 
-	internal static unsafe void ClearStudies(std.cw* h)
+	internal static unsafe void ClearStudies(std.StudyVector* h)
 	{
 		*(int*)((byte*)h + 4) = *(int*)h;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsStudiesEmpty(std.cw* h)
+	internal static unsafe bool IsStudiesEmpty(std.StudyVector* h)
 	{
 		return *(int*)h == *(int*)((byte*)h + 4);
 	}
 
-	internal static unsafe uint GetStudyCount(std.cw* h)
+	internal static unsafe uint GetStudyCount(std.StudyVector* h)
 	{
 		return (uint)(*(int*)((byte*)h + 4) - *(int*)h >> 2);
 	}
 
-	internal static unsafe void FreeStudies(std.cw* h)
+	internal static unsafe void FreeStudies(std.StudyVector* h)
 	{
 		TidyStudies(h);
 	}
 
-	internal static unsafe std.cw* InitStudies(std.cw* h)
+	internal static unsafe std.StudyVector* InitStudies(std.StudyVector* h)
 	{
 		*(int*)h = 0;
 		*(int*)((byte*)h + 4) = 0;
@@ -3746,12 +3746,12 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsStringEmpty(std.cu* h)
+	internal static unsafe bool IsStringEmpty(std.WideString* h)
 	{
 		return *(int*)((byte*)h + 16) == 0;
 	}
 
-	internal static unsafe std.cu* AssignStdWideString(std.cu* h, char* _Ptr)
+	internal static unsafe std.WideString* AssignStdWideString(std.WideString* h, char* _Ptr)
 	{
 		uint length;
 		// _Ptr must not be null; it is read before any check.
@@ -3776,7 +3776,7 @@ internal partial class Module1
 	/// A self-move is skipped. Otherwise h is released first so that taking _Right's buffer does
 	/// not leak h's old one.
 	/// </summary>
-	internal static unsafe std.cu* MoveAssignStdWideString(std.cu* h, std.cu* _Right)
+	internal static unsafe std.WideString* MoveAssignStdWideString(std.WideString* h, std.WideString* _Right)
 	{
 		if ((nint)h != (nint)_Right)
 		{
@@ -3818,7 +3818,7 @@ internal partial class Module1
 		return h;
 	}
 
-	internal static unsafe void DestroyInputRange(std.cv* h, InputInfo** A_0, InputInfo** A_1)
+	internal static unsafe void DestroyInputRange(std.InputVector* h, InputInfo** A_0, InputInfo** A_1)
 	{
 	}
 
@@ -3827,7 +3827,7 @@ internal partial class Module1
 	/// DeallocateAligned sees the allocated size. All three pointers are then zeroed, leaving an
 	/// empty vector that can be tidied again without harm.
 	/// </summary>
-	internal static unsafe void TidyInputs(std.cv* h)
+	internal static unsafe void TidyInputs(std.InputVector* h)
 	{
 		uint first = (uint)(*(int*)h);
 		if (first != 0u)
@@ -3840,12 +3840,12 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsInputElement(std.cv* h, InputInfo** _Ptr)
+	internal static unsafe bool IsInputElement(std.InputVector* h, InputInfo** _Ptr)
 	{
 		return (nuint)_Ptr < (uint)(*(int*)((byte*)h + 4)) && (uint)(*(int*)h) <= (nuint)_Ptr;
 	}
 
-	internal static unsafe void OrphanInputRange(std.cv* h, InputInfo** _First, InputInfo** _Last)
+	internal static unsafe void OrphanInputRange(std.InputVector* h, InputInfo** _First, InputInfo** _Last)
 	{
 	}
 
@@ -3871,14 +3871,14 @@ internal partial class Module1
 		return h;
 	}
 
-	internal static unsafe void DestroyStudyRange(std.cw* h, StudyInfo** A_0, StudyInfo** A_1)
+	internal static unsafe void DestroyStudyRange(std.StudyVector* h, StudyInfo** A_0, StudyInfo** A_1)
 	{
 	}
 
 	/// <summary>
 	/// Same rule as TidyInputs, applied to study vectors.
 	/// </summary>
-	internal static unsafe void TidyStudies(std.cw* h)
+	internal static unsafe void TidyStudies(std.StudyVector* h)
 	{
 		uint first = (uint)(*(int*)h);
 		if (first != 0u)
@@ -3891,12 +3891,12 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsStudyElement(std.cw* h, StudyInfo** _Ptr)
+	internal static unsafe bool IsStudyElement(std.StudyVector* h, StudyInfo** _Ptr)
 	{
 		return (nuint)_Ptr < (uint)(*(int*)((byte*)h + 4)) && (uint)(*(int*)h) <= (nuint)_Ptr;
 	}
 
-	internal static unsafe void OrphanStudyRange(std.cw* h, StudyInfo** _First, StudyInfo** _Last)
+	internal static unsafe void OrphanStudyRange(std.StudyVector* h, StudyInfo** _First, StudyInfo** _Last)
 	{
 	}
 
@@ -3924,7 +3924,7 @@ internal partial class Module1
 	/// a request of 12 gives 15; with a request of 20 it gives 20. If 1.5 times the capacity would
 	/// pass 1073741823 pointers, the geometric value becomes 0 and the request itself is used.
 	/// </summary>
-	internal static unsafe uint CalculateInputGrowth(std.cv* h, uint _Count)
+	internal static unsafe uint CalculateInputGrowth(std.InputVector* h, uint _Count)
 	{
 		uint capacity = (uint)(*(int*)((byte*)h + 8) - *(int*)h >> 2);
 		uint half = capacity >> 1;
@@ -3949,12 +3949,12 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe uint MaxInputCount(std.cv* h)
+	internal static unsafe uint MaxInputCount(std.InputVector* h)
 	{
 		return 1073741823u;
 	}
 
-	internal static unsafe uint GetInputUnusedCapacity(std.cv* h)
+	internal static unsafe uint GetInputUnusedCapacity(std.InputVector* h)
 	{
 		return (uint)(*(int*)((byte*)h + 8) - *(int*)((byte*)h + 4) >> 2);
 	}
@@ -3972,7 +3972,7 @@ internal partial class Module1
 	/// <summary>
 	/// Same growth rule as CalculateInputGrowth, applied to study vectors.
 	/// </summary>
-	internal static unsafe uint CalculateStudyGrowth(std.cw* h, uint _Count)
+	internal static unsafe uint CalculateStudyGrowth(std.StudyVector* h, uint _Count)
 	{
 		uint capacity = (uint)(*(int*)((byte*)h + 8) - *(int*)h >> 2);
 		uint half = capacity >> 1;
@@ -3997,12 +3997,12 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe uint MaxStudyCount(std.cw* h)
+	internal static unsafe uint MaxStudyCount(std.StudyVector* h)
 	{
 		return 1073741823u;
 	}
 
-	internal static unsafe uint GetStudyUnusedCapacity(std.cw* h)
+	internal static unsafe uint GetStudyUnusedCapacity(std.StudyVector* h)
 	{
 		return (uint)(*(int*)((byte*)h + 8) - *(int*)((byte*)h + 4) >> 2);
 	}
@@ -4032,7 +4032,7 @@ internal partial class Module1
 		return (std.cy*)h;
 	}
 
-	internal static unsafe uint GetInputCapacity(std.cv* h)
+	internal static unsafe uint GetInputCapacity(std.InputVector* h)
 	{
 		return (uint)(*(int*)((byte*)h + 8) - *(int*)h >> 2);
 	}
@@ -4062,7 +4062,7 @@ internal partial class Module1
 		return (std.db*)h;
 	}
 
-	internal static unsafe uint GetStudyCapacity(std.cw* h)
+	internal static unsafe uint GetStudyCapacity(std.StudyVector* h)
 	{
 		return (uint)(*(int*)((byte*)h + 8) - *(int*)h >> 2);
 	}
@@ -4192,7 +4192,7 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe InputInfo** MoveInputs(std.cv* h, InputInfo** _First, InputInfo** _Last, InputInfo** _Ptr)
+	internal static unsafe InputInfo** MoveInputs(std.InputVector* h, InputInfo** _First, InputInfo** _Last, InputInfo** _Ptr)
 	{
 		// The byte span is copied as one block. memmove keeps overlapping ranges correct.
 		uint count = (uint)((byte*)_Last - (byte*)_First);
@@ -4200,7 +4200,7 @@ internal partial class Module1
 		return (InputInfo**)((byte*)_Ptr + count);
 	}
 
-	internal static unsafe StudyInfo** MoveStudies(std.cw* h, StudyInfo** _First, StudyInfo** _Last, StudyInfo** _Ptr)
+	internal static unsafe StudyInfo** MoveStudies(std.StudyVector* h, StudyInfo** _First, StudyInfo** _Last, StudyInfo** _Ptr)
 	{
 		uint count = (uint)((byte*)_Last - (byte*)_First);
 		memmove((void*)_Ptr, (void*)_First, count);
@@ -4469,7 +4469,7 @@ internal partial class Module1
 	/// <summary>
 	/// The data pointer is chosen from the capacity in the same way as in SetStringSize.
 	/// </summary>
-	internal static unsafe std.at* StringBegin(std.cu* h, std.at* n)
+	internal static unsafe std.at* StringBegin(std.WideString* h, std.at* n)
 	{
 		char* data;
 		if (8u <= (uint)(*(int*)((byte*)h + 20)))
@@ -4514,7 +4514,7 @@ internal partial class Module1
 	/// <summary>
 	/// The end is the data pointer plus size * 2 bytes, which is the position of the terminator.
 	/// </summary>
-	internal static unsafe std.at* StringEnd(std.cu* h, std.at* n)
+	internal static unsafe std.at* StringEnd(std.WideString* h, std.at* n)
 	{
 		char* data;
 		if (8u <= (uint)(*(int*)((byte*)h + 20)))
@@ -4607,14 +4607,14 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool StringsEqual(std.cu* _Left, std.cu* _Right)
+	internal static unsafe bool StringsEqual(std.WideString* _Left, std.WideString* _Right)
 	{
 		std.at left;
 		std.at right;
 		return CompareWideStrings(GetStringIteratorPtr(StringBegin(_Left, &left)), (uint)(*(int*)((byte*)_Left + 16)), GetStringIteratorPtr(StringBegin(_Right, &right)), (uint)(*(int*)((byte*)_Right + 16))) == 0;
 	}
 
-	internal static unsafe void ResizeNarrowString(std.fh* h, uint _Newsize)
+	internal static unsafe void ResizeNarrowString(std.NarrowString* h, uint _Newsize)
 	{
 		ResizeNarrowString(h, _Newsize, (sbyte)0);
 	}
@@ -4623,7 +4623,7 @@ internal partial class Module1
 	/// The narrow counterpart of TakeContents: the inline limit is 16 bytes, and size + 1 bytes are
 	/// copied so the terminator moves with them.
 	/// </summary>
-	internal static unsafe void TakeNarrowContents(std.fh* h, std.fh* _Right)
+	internal static unsafe void TakeNarrowContents(std.NarrowString* h, std.NarrowString* _Right)
 	{
 		if ((uint)(*(int*)((byte*)_Right + 20)) < 16u)
 		{
@@ -4646,7 +4646,7 @@ internal partial class Module1
 		TidyNarrowString(_Right, false, 0u);
 	}
 
-	internal static unsafe std.fh* MoveNarrowString(std.fh* _Arg)
+	internal static unsafe std.NarrowString* MoveNarrowString(std.NarrowString* _Arg)
 	{
 		return _Arg;
 	}
@@ -5154,7 +5154,7 @@ internal partial class Module1
 		return length;
 	}
 
-	internal static unsafe std.cu* AssignStdWideStringAll(std.cu* h, char* _Ptr)
+	internal static unsafe std.WideString* AssignStdWideStringAll(std.WideString* h, char* _Ptr)
 	{
 		uint length;
 		if (*(ushort*)_Ptr == 0)
@@ -5210,7 +5210,7 @@ internal partial class Module1
 	/// <summary>
 	/// Assumes _Off + _Count fits in the current size. A single character is written directly.
 	/// </summary>
-	internal static unsafe void FillStringChars(std.cu* h, uint _Off, uint _Count, [MarshalAs(UnmanagedType.U2)] char _Ch)
+	internal static unsafe void FillStringChars(std.WideString* h, uint _Off, uint _Count, [MarshalAs(UnmanagedType.U2)] char _Ch)
 	{
 		if (_Count == 1u)
 		{
@@ -5255,7 +5255,7 @@ internal partial class Module1
 	/// Shrinking only moves the length and writes a terminator, so the buffer is kept. Growing
 	/// hands the extra characters to AppendChars.
 	/// </summary>
-	internal static unsafe void ResizeString(std.cu* h, uint _Newsize, [MarshalAs(UnmanagedType.U2)] char _Ch)
+	internal static unsafe void ResizeString(std.WideString* h, uint _Newsize, [MarshalAs(UnmanagedType.U2)] char _Ch)
 	{
 		uint size = (uint)(*(int*)((byte*)h + 16));
 		if (_Newsize <= size)
@@ -5278,7 +5278,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ResizeString(std.cu* h, uint _Newsize)
+	internal static unsafe void ResizeString(std.WideString* h, uint _Newsize)
 	{
 		ResizeString(h, _Newsize, '\0');
 	}

@@ -68,12 +68,12 @@ internal partial class Module1
 		return h;
 	}
 
-	internal static unsafe StudyInfo* GetStudyAt(std.cw* h, uint index)
+	internal static unsafe StudyInfo* GetStudyAt(std.StudyVector* h, uint index)
 	{
 		return (StudyInfo*)(*(int*)(*(int*)h + index * 4u));
 	}
 
-	internal static unsafe InputInfo* GetInputAt(std.cv* h, uint index)
+	internal static unsafe InputInfo* GetInputAt(std.InputVector* h, uint index)
 	{
 		return (InputInfo*)(*(int*)(*(int*)h + index * 4u));
 	}
@@ -82,7 +82,7 @@ internal partial class Module1
 	/// Appends a 4-byte pointer to a vector of them (studies, or inputs, which share the layout),
 	/// growing it by the rule of CalculateStudyGrowth.
 	/// </summary>
-	internal static unsafe void PushBack(std.cw* h, void* p)
+	internal static unsafe void PushBack(std.StudyVector* h, void* p)
 	{
 		if (GetStudyUnusedCapacity(h) == 0u)
 		{
@@ -149,15 +149,15 @@ internal partial class Module1
 		}
 		for (int offset = 0; offset < 120; offset += 24)
 		{
-			TidyString((std.cu*)((byte*)study + offset), false, 0u);
+			TidyString((std.WideString*)((byte*)study + offset), false, 0u);
 		}
-		AssignStdWideString((std.cu*)study, GetProgramName(program));
-		AssignStdWideString((std.cu*)((byte*)study + 24), GetProgramText(program));
+		AssignStdWideString((std.WideString*)study, GetProgramName(program));
+		AssignStdWideString((std.WideString*)((byte*)study + 24), GetProgramText(program));
 		SIGNAL_RECORD* record = (SIGNAL_RECORD*)GetProgramData(program);
 		INFOREC* tokens = ReadInputTokens(0, 3, record);
 		for (int i = 0; i < 3; i++)
 		{
-			AssignStdWideString((std.cu*)((byte*)study + 48 + i * 24), GetSymbolFromReferenceTable(tokens, i));
+			AssignStdWideString((std.WideString*)((byte*)study + 48 + i * 24), GetSymbolFromReferenceTable(tokens, i));
 		}
 		FreeTokens(tokens, 3);
 		SetStudyType(study, type);
@@ -179,10 +179,10 @@ internal partial class Module1
 			InputInfo* input = (InputInfo*)@new(72u);
 			for (int j = 0; j < 3; j++)
 			{
-				TidyString((std.cu*)((byte*)input + j * 24), false, 0u);
-				AssignStdWideString((std.cu*)((byte*)input + j * 24), GetSymbolFromReferenceTable(tokens, i * 3 + j));
+				TidyString((std.WideString*)((byte*)input + j * 24), false, 0u);
+				AssignStdWideString((std.WideString*)((byte*)input + j * 24), GetSymbolFromReferenceTable(tokens, i * 3 + j));
 			}
-			PushBack((std.cw*)GetInputs(study), input);
+			PushBack((std.StudyVector*)GetInputs(study), input);
 		}
 		FreeTokens(tokens, inputs * 3);
 		PushBack(GetPortfolios(h, type), study);
@@ -191,12 +191,12 @@ internal partial class Module1
 	/// <summary>
 	/// The first study of the vector whose name is name, or null.
 	/// </summary>
-	internal static unsafe StudyInfo* FindStudy(std.cw* h, char* name)
+	internal static unsafe StudyInfo* FindStudy(std.StudyVector* h, char* name)
 	{
 		std.at begin = default;
 		for (uint i = 0; i < GetStudyCount(h); i++)
 		{
-			std.cu* studyName = (std.cu*)GetStudyAt(h, i);
+			std.WideString* studyName = (std.WideString*)GetStudyAt(h, i);
 			if (CompareWideStrings(GetStringIteratorPtr(StringBegin(studyName, &begin)), (uint)(*(int*)((byte*)studyName + 16)), name, WideStringLength(name)) == 0)
 			{
 				return (StudyInfo*)studyName;
@@ -244,7 +244,7 @@ internal partial class Module1
 	{
 		foreach (int type in WHTypes)
 		{
-			std.cw* studies = GetPortfolios(h, type);
+			std.StudyVector* studies = GetPortfolios(h, type);
 			for (uint i = 0; i < GetStudyCount(studies); i++)
 			{
 				ClearStudies(GetSubStudies(GetStudyAt(studies, i)));
@@ -264,7 +264,7 @@ internal partial class Module1
 	{
 		for (int offset = 0; offset < 72; offset += 24)
 		{
-			TidyString((std.cu*)((byte*)h + offset), true, 0u);
+			TidyString((std.WideString*)((byte*)h + offset), true, 0u);
 		}
 	}
 
@@ -272,16 +272,16 @@ internal partial class Module1
 	/// Frees every StudyInfo of the vector, with its strings, inputs and vectors, then frees the
 	/// vector's buffer and leaves it empty, its three fields 0.
 	/// </summary>
-	internal static unsafe void ReleaseStudies(WHManager* h, std.cw* _Studies)
+	internal static unsafe void ReleaseStudies(WHManager* h, std.StudyVector* _Studies)
 	{
 		for (uint i = 0; i < GetStudyCount(_Studies); i++)
 		{
 			StudyInfo* study = GetStudyAt(_Studies, i);
 			for (int offset = 0; offset < 120; offset += 24)
 			{
-				TidyString((std.cu*)((byte*)study + offset), true, 0u);
+				TidyString((std.WideString*)((byte*)study + offset), true, 0u);
 			}
-			std.cv* inputs = GetInputs(study);
+			std.InputVector* inputs = GetInputs(study);
 			for (uint j = 0; j < GetInputCount(inputs); j++)
 			{
 				DeleteInputInfo(GetInputAt(inputs, j), 1u);

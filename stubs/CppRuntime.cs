@@ -482,7 +482,7 @@ internal partial class Module1
 	/// The narrow twin of GrowString: room for _Newsize characters, the old ones kept, in a new
 	/// buffer of _Newsize | 15, or 1.5 times the old capacity when that is more.
 	/// </summary>
-	internal static unsafe sbyte* GrowNarrowString(std.fh* h, uint _Newsize)
+	internal static unsafe sbyte* GrowNarrowString(std.NarrowString* h, uint _Newsize)
 	{
 		uint capacity = (uint)(*(int*)((byte*)h + 20));
 		if (capacity < _Newsize)
@@ -511,7 +511,7 @@ internal partial class Module1
 	/// <summary>
 	/// A string assigned from itself keeps the substring in place.
 	/// </summary>
-	internal static unsafe std.fh* AssignNarrowString(std.fh* h, std.fh* _Right, uint _Roff, uint _Count)
+	internal static unsafe std.NarrowString* AssignNarrowString(std.NarrowString* h, std.NarrowString* _Right, uint _Roff, uint _Count)
 	{
 		if ((uint)(*(int*)((byte*)_Right + 16)) < _Roff)
 		{
@@ -529,7 +529,7 @@ internal partial class Module1
 	/// <summary>
 	/// The first _Newsize characters of a heap buffer move into the inline one before it is freed.
 	/// </summary>
-	internal static unsafe void TidyNarrowString(std.fh* h, [MarshalAs(UnmanagedType.U1)] bool _Built, uint _Newsize)
+	internal static unsafe void TidyNarrowString(std.NarrowString* h, [MarshalAs(UnmanagedType.U1)] bool _Built, uint _Newsize)
 	{
 		uint capacity = (uint)(*(int*)((byte*)h + 20));
 		if (_Built && 16u <= capacity)
@@ -543,7 +543,7 @@ internal partial class Module1
 		*((sbyte*)h + _Newsize) = 0;
 	}
 
-	internal static unsafe void ResizeNarrowString(std.fh* h, uint _Newsize, sbyte _Ch)
+	internal static unsafe void ResizeNarrowString(std.NarrowString* h, uint _Newsize, sbyte _Ch)
 	{
 		uint size = (uint)(*(int*)((byte*)h + 16));
 		sbyte* data = GrowNarrowString(h, _Newsize);
@@ -555,7 +555,7 @@ internal partial class Module1
 		data[_Newsize] = 0;
 	}
 
-	internal static unsafe std.cu* AppendChars(std.cu* h, uint _Count, [MarshalAs(UnmanagedType.U2)] char _Ch)
+	internal static unsafe std.WideString* AppendChars(std.WideString* h, uint _Count, [MarshalAs(UnmanagedType.U2)] char _Ch)
 	{
 		uint size = (uint)(*(int*)((byte*)h + 16));
 		if (MaxStringSize(h) - size < _Count)
@@ -573,8 +573,8 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void ClearTree(std.az* h)
 	{
-		std.kp* head = (std.kp*)(*(int*)h);
-		EraseTree(h, (std.kp*)(*(int*)((byte*)head + 4)));
+		std.TreeNode* head = (std.TreeNode*)(*(int*)h);
+		EraseTree(h, (std.TreeNode*)(*(int*)((byte*)head + 4)));
 		*(int*)head = (int)head;
 		*(int*)((byte*)head + 4) = (int)head;
 		*(int*)((byte*)head + 8) = (int)head;
@@ -587,39 +587,39 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void CopyTree(std.az* h, std.az* _Right, std.az._Copy_tag __unnamed000)
 	{
-		std.kp* head = (std.kp*)(*(int*)h);
-		std.kp* root = CopyNodes(h, head, (std.kp*)(*(int*)((byte*)(*(int*)_Right) + 4)), head);
+		std.TreeNode* head = (std.TreeNode*)(*(int*)h);
+		std.TreeNode* root = CopyNodes(h, head, (std.TreeNode*)(*(int*)((byte*)(*(int*)_Right) + 4)), head);
 		*(int*)((byte*)head + 4) = (int)root;
 		*(int*)((byte*)h + 4) = *(int*)((byte*)_Right + 4);
-		std.kp* leftmost = root;
-		std.kp* rightmost = root;
+		std.TreeNode* leftmost = root;
+		std.TreeNode* rightmost = root;
 		if (*(sbyte*)((byte*)root + 13) == 0)
 		{
 			while (*(sbyte*)((byte*)(*(int*)leftmost) + 13) == 0)
 			{
-				leftmost = (std.kp*)(*(int*)leftmost);
+				leftmost = (std.TreeNode*)(*(int*)leftmost);
 			}
 			while (*(sbyte*)((byte*)(*(int*)((byte*)rightmost + 8)) + 13) == 0)
 			{
-				rightmost = (std.kp*)(*(int*)((byte*)rightmost + 8));
+				rightmost = (std.TreeNode*)(*(int*)((byte*)rightmost + 8));
 			}
 		}
 		*(int*)head = (int)leftmost;
 		*(int*)((byte*)head + 8) = (int)rightmost;
 
-		static std.kp* CopyNodes(std.az* h, std.kp* head, std.kp* node, std.kp* parent)
+		static std.TreeNode* CopyNodes(std.az* h, std.TreeNode* head, std.TreeNode* node, std.TreeNode* parent)
 		{
 			if (*(sbyte*)((byte*)node + 13) != 0)
 			{
 				return head;
 			}
-			std.kp* copy = CopyTreeNode(h, GetTreeNodeValue(node), default, default);
+			std.TreeNode* copy = CopyTreeNode(h, GetTreeNodeValue(node), default, default);
 			*(int*)((byte*)copy + 4) = (int)parent;
 			*((sbyte*)copy + 12) = *((sbyte*)node + 12);
 			try
 			{
-				*(int*)copy = (int)CopyNodes(h, head, (std.kp*)(*(int*)node), copy);
-				*(int*)((byte*)copy + 8) = (int)CopyNodes(h, head, (std.kp*)(*(int*)((byte*)node + 8)), copy);
+				*(int*)copy = (int)CopyNodes(h, head, (std.TreeNode*)(*(int*)node), copy);
+				*(int*)((byte*)copy + 8) = (int)CopyNodes(h, head, (std.TreeNode*)(*(int*)((byte*)node + 8)), copy);
 			}
 			catch
 			{
@@ -636,27 +636,27 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void AdvanceTreeIterator(std.mg* h)
 	{
-		std.kp* node = GetTreeIteratorNode(h);
+		std.TreeNode* node = GetTreeIteratorNode(h);
 		if (*(sbyte*)((byte*)node + 13) != 0)
 		{
 			return;
 		}
-		std.kp* next = (std.kp*)(*(int*)((byte*)node + 8));
+		std.TreeNode* next = (std.TreeNode*)(*(int*)((byte*)node + 8));
 		if (*(sbyte*)((byte*)next + 13) == 0)
 		{
 			while (*(sbyte*)((byte*)(*(int*)next) + 13) == 0)
 			{
-				next = (std.kp*)(*(int*)next);
+				next = (std.TreeNode*)(*(int*)next);
 			}
 		}
 		else
 		{
-			while (*(sbyte*)((byte*)(next = (std.kp*)(*(int*)((byte*)node + 4))) + 13) == 0 && *(int*)((byte*)next + 8) == (int)node)
+			while (*(sbyte*)((byte*)(next = (std.TreeNode*)(*(int*)((byte*)node + 4))) + 13) == 0 && *(int*)((byte*)next + 8) == (int)node)
 			{
 				node = next;
 			}
 		}
-		*(std.kp**)h = next;
+		*(std.TreeNode**)h = next;
 	}
 
 	/// <summary>
@@ -671,9 +671,9 @@ internal partial class Module1
 	/// <summary>
 	/// The head node: its links point at itself, black (1), and marked as the nil node.
 	/// </summary>
-	internal static unsafe std.ki* CreateMapHead(std.kk* h)
+	internal static unsafe std.MapNode* CreateMapHead(std.kk* h)
 	{
-		std.ki* node = AllocateMapNodes(GetMapNodeAllocator(h), 1u);
+		std.MapNode* node = AllocateMapNodes(GetMapNodeAllocator(h), 1u);
 		*(int*)node = (int)node;
 		*(int*)((byte*)node + 4) = (int)node;
 		*(int*)((byte*)node + 8) = (int)node;
@@ -682,9 +682,9 @@ internal partial class Module1
 		return node;
 	}
 
-	internal static unsafe std.kp* CreateTreeHead(std.kr* h)
+	internal static unsafe std.TreeNode* CreateTreeHead(std.kr* h)
 	{
-		std.kp* node = AllocateTreeNodes(GetTreeNodeAllocator(h), 1u);
+		std.TreeNode* node = AllocateTreeNodes(GetTreeNodeAllocator(h), 1u);
 		*(int*)node = (int)node;
 		*(int*)((byte*)node + 4) = (int)node;
 		*(int*)((byte*)node + 8) = (int)node;
@@ -696,10 +696,10 @@ internal partial class Module1
 	/// <summary>
 	/// A red (0) node whose links point at the head, holding a copy of _Val.
 	/// </summary>
-	internal static unsafe std.kp* CreateTreeNode(std.kr* h, std.go* _Val)
+	internal static unsafe std.TreeNode* CreateTreeNode(std.kr* h, std.go* _Val)
 	{
 		int head = *(int*)h;
-		std.kp* node = AllocateTreeNodes(GetTreeNodeAllocator(h), 1u);
+		std.TreeNode* node = AllocateTreeNodes(GetTreeNodeAllocator(h), 1u);
 		*(int*)node = head;
 		*(int*)((byte*)node + 4) = head;
 		*(int*)((byte*)node + 8) = head;
@@ -709,10 +709,10 @@ internal partial class Module1
 		return node;
 	}
 
-	internal static unsafe std.ki* CreateMapNode(std.kk* h, std.lk* _Val)
+	internal static unsafe std.MapNode* CreateMapNode(std.kk* h, std.lk* _Val)
 	{
 		int head = *(int*)h;
-		std.ki* node = AllocateMapNodes(GetMapNodeAllocator(h), 1u);
+		std.MapNode* node = AllocateMapNodes(GetMapNodeAllocator(h), 1u);
 		*(int*)node = head;
 		*(int*)((byte*)node + 4) = head;
 		*(int*)((byte*)node + 8) = head;

@@ -134,12 +134,12 @@ internal enum __scrt_native_startup_state
 namespace std
 {
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct cu
+	internal struct WideString
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct fh
+	internal struct NarrowString
 	{
 	}
 
@@ -182,12 +182,12 @@ namespace std
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 12)]
-	internal struct cv
+	internal struct InputVector
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 12)]
-	internal struct cw
+	internal struct StudyVector
 	{
 	}
 
@@ -343,12 +343,12 @@ namespace std
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 44)]
-	internal struct ki
+	internal struct MapNode
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 184)]
-	internal struct kp
+	internal struct TreeNode
 	{
 	}
 

@@ -1,5 +1,5 @@
 // Stand-in for the C++ runtime's inline std::wstring code that the module was compiled with: the
-// assignment (AssignString) and the release (TidyString) of a std.cu, on Module1's own string helpers.
+// assignment (AssignString) and the release (TidyString) of a std.WideString, on Module1's own string helpers.
 using System;
 
 internal partial class Module1
@@ -8,7 +8,7 @@ internal partial class Module1
 	/// Frees the heap buffer when the string was built and holds one, then leaves an empty inline
 	/// string: capacity 7, the size given and a terminator.
 	/// </summary>
-	internal static unsafe void TidyString(std.cu* h, bool _Built, uint _Newsize)
+	internal static unsafe void TidyString(std.WideString* h, bool _Built, uint _Newsize)
 	{
 		uint capacity = (uint)(*(int*)((byte*)h + 20));
 		if (_Built && 8u <= capacity)
@@ -24,7 +24,7 @@ internal partial class Module1
 	/// old characters; its capacity is _Newsize | 7, or 1.5 times the old one when that is more.
 	/// The 4 bytes after the pointer are cleared, as the readers of +0 take 8 bytes.
 	/// </summary>
-	internal static unsafe char* GrowString(std.cu* h, uint _Newsize)
+	internal static unsafe char* GrowString(std.WideString* h, uint _Newsize)
 	{
 		uint capacity = (uint)(*(int*)((byte*)h + 20));
 		std.at begin = default;
@@ -54,7 +54,7 @@ internal partial class Module1
 	/// <summary>
 	/// Assigns _Count characters of _Right from _Roff, no more than it holds after _Roff.
 	/// </summary>
-	internal static unsafe std.cu* AssignString(std.cu* h, std.cu* _Right, uint _Roff, uint _Count)
+	internal static unsafe std.WideString* AssignString(std.WideString* h, std.WideString* _Right, uint _Roff, uint _Count)
 	{
 		if ((uint)(*(int*)((byte*)_Right + 16)) < _Roff)
 		{
@@ -79,7 +79,7 @@ internal partial class Module1
 	/// Assigns _Count characters from _Ptr; a pointer into the string itself goes through the
 	/// substring overload.
 	/// </summary>
-	internal static unsafe std.cu* AssignString(std.cu* h, char* _Ptr, uint _Count)
+	internal static unsafe std.WideString* AssignString(std.WideString* h, char* _Ptr, uint _Count)
 	{
 		std.at begin = default;
 		if (IsInsideString(h, _Ptr))

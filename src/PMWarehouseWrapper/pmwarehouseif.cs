@@ -17,9 +17,9 @@ namespace PMWarehouseWrapper
         /// </summary>
         internal unsafe InputInfoM(InputInfo* pInput)
         {
-            m_sName = StudyInfoM.GetString((std.cu*)pInput);
-            m_sType = StudyInfoM.GetString((std.cu*)((byte*)pInput + 24));
-            m_sDefaultValue = StudyInfoM.GetString((std.cu*)((byte*)pInput + 48));
+            m_sName = StudyInfoM.GetString((std.WideString*)pInput);
+            m_sType = StudyInfoM.GetString((std.WideString*)((byte*)pInput + 24));
+            m_sDefaultValue = StudyInfoM.GetString((std.WideString*)((byte*)pInput + 48));
         }
 
         public string Name
@@ -81,11 +81,11 @@ namespace PMWarehouseWrapper
         internal unsafe StudyInfoM(StudyInfo* pStudy, Dictionary<IntPtr, StudyInfoM> made)
         {
             made.Add((IntPtr)pStudy, this);
-            m_sName = GetString((std.cu*)pStudy);
-            m_sSourceCode = GetString((std.cu*)((byte*)pStudy + 24));
-            m_sDate = GetString((std.cu*)((byte*)pStudy + 48));
-            m_sTime = GetString((std.cu*)((byte*)pStudy + 72));
-            m_sNotes = GetString((std.cu*)((byte*)pStudy + 96));
+            m_sName = GetString((std.WideString*)pStudy);
+            m_sSourceCode = GetString((std.WideString*)((byte*)pStudy + 24));
+            m_sDate = GetString((std.WideString*)((byte*)pStudy + 48));
+            m_sTime = GetString((std.WideString*)((byte*)pStudy + 72));
+            m_sNotes = GetString((std.WideString*)((byte*)pStudy + 96));
             m_wWHType = (uint)Module1.GetStudyType(pStudy);
             m_bIsProtected = Module1.IsProtected(pStudy);
             m_bIsTokenOnly = Module1.IsTokenOnly(pStudy);
@@ -100,7 +100,7 @@ namespace PMWarehouseWrapper
             m_callees = GetStudies(Module1.GetSubStudies(pStudy), made);
             m_callers = GetStudies(Module1.GetRelatedStudies(pStudy), made);
             m_inputs = new List<InputInfoM>();
-            std.cv* pInputs = Module1.GetInputs(pStudy);
+            std.InputVector* pInputs = Module1.GetInputs(pStudy);
             for (uint i = 0; i < Module1.GetInputCount(pInputs); i++)
             {
                 m_inputs.Add(new InputInfoM(Module1.GetInputAt(pInputs, i)));
@@ -110,7 +110,7 @@ namespace PMWarehouseWrapper
         /// <summary>
         /// The studies of a native vector, in its order, each made once within made.
         /// </summary>
-        internal static unsafe List<StudyInfoM> GetStudies(std.cw* pStudies, Dictionary<IntPtr, StudyInfoM> made)
+        internal static unsafe List<StudyInfoM> GetStudies(std.StudyVector* pStudies, Dictionary<IntPtr, StudyInfoM> made)
         {
             List<StudyInfoM> studies = new List<StudyInfoM>();
             for (uint i = 0; i < Module1.GetStudyCount(pStudies); i++)
@@ -126,7 +126,7 @@ namespace PMWarehouseWrapper
             return studies;
         }
 
-        internal static unsafe string GetString(std.cu* pString)
+        internal static unsafe string GetString(std.WideString* pString)
         {
             std.at begin = default;
             return new string(Module1.GetStringIteratorPtr(Module1.StringBegin(pString, &begin)), 0, (int)*Module1.GetStringSizePtr((std.dt*)pString));
@@ -329,7 +329,7 @@ namespace PMWarehouseWrapper
         /// </summary>
         public unsafe IEnumerable<StudyInfoM> GetStudies(uint nWHType)
         {
-            std.cw* pStudies = Module1.GetPortfolios(m_pWarehouse, (int)nWHType);
+            std.StudyVector* pStudies = Module1.GetPortfolios(m_pWarehouse, (int)nWHType);
             if (pStudies == null)
             {
                 return new List<StudyInfoM>();
