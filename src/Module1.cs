@@ -3350,7 +3350,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool GetExtraFlag(StudyInfo* h)
+	internal static unsafe bool GetUsesOpenNextBar(StudyInfo* h)
 	{
 		return *(byte*)((byte*)h + 144) != 0;
 	}
@@ -3470,7 +3470,7 @@ internal partial class Module1
 		*(bool*)((byte*)h + 134) = cover;
 	}
 
-	internal static unsafe void SetExtraFlag(StudyInfo* h, [MarshalAs(UnmanagedType.U1)] bool value)
+	internal static unsafe void SetUsesOpenNextBar(StudyInfo* h, [MarshalAs(UnmanagedType.U1)] bool value)
 	{
 		*(bool*)((byte*)h + 144) = value;
 	}

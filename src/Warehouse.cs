@@ -169,7 +169,7 @@ internal partial class Module1
 		SetSell(study, (flags & 16) != 0);
 		SetShort(study, (flags & 32) != 0);
 		SetCover(study, (flags & 64) != 0);
-		SetExtraFlag(study, (flags & 128) != 0);
+		SetUsesOpenNextBar(study, (flags & 128) != 0);
 		SetId(study, *(int*)record);
 		SetReturnType(study, *(int*)((byte*)record + 4));
 		int inputs = *(int*)((byte*)record + 8);

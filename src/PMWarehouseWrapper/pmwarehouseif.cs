@@ -96,7 +96,7 @@ namespace PMWarehouseWrapper
             m_Cover = Module1.IsCover(pStudy);
             m_iReturnType = Module1.GetReturnType(pStudy);
             m_id = Module1.GetId(pStudy);
-            m_bUsesOpenNextBar = Module1.GetExtraFlag(pStudy);
+            m_bUsesOpenNextBar = Module1.GetUsesOpenNextBar(pStudy);
             m_callees = GetStudies(Module1.GetSubStudies(pStudy), made);
             m_callers = GetStudies(Module1.GetRelatedStudies(pStudy), made);
             m_inputs = new List<InputInfoM>();
