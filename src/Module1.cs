@@ -5406,8 +5406,8 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static unsafe int RunExitCallback(void* cookie)
 	{
-		// The native exit routine runs and the startup state is reset only when InitializedNativeFromCCTOR is set. The
-		// flag is then cleared so it runs once.
+		// The native exit routine runs and the startup state is reset only when
+		// InitializedNativeFromCCTOR is set. The flag is then cleared so it runs once.
 		_exit_callback();
 		InitializedPerProcess = false;
 		if (InitializedNativeFromCCTOR)

@@ -660,8 +660,8 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The same walk as AdvanceTreeIterator: the map's 44-byte nodes keep their links, colour and nil mark at the
-	/// offsets of the tree's.
+	/// The same walk as AdvanceTreeIterator: the map's 44-byte nodes keep their links, colour and nil
+	/// mark at the offsets of the tree's.
 	/// </summary>
 	internal static unsafe void AdvanceMapIterator(std.kh* h)
 	{

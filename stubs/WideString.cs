@@ -1,5 +1,6 @@
 // Stand-in for the C++ runtime's inline std::wstring code that the module was compiled with: the
-// assignment (AssignString) and the release (TidyString) of a std.WideString, on Module1's own string helpers.
+// assignment (AssignString) and the release (TidyString) of a std.WideString, on Module1's own
+// string helpers.
 using System;
 
 internal partial class Module1
