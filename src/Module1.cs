@@ -898,70 +898,70 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool StudyIteratorNotEqual(std.dx* h, std.dx* _Right)
+	internal static unsafe bool StudyIteratorNotEqual(std.StudyConstIterator* h, std.StudyConstIterator* _Right)
 	{
 		return *(int*)h != *(int*)_Right;
 	}
 
-	internal static unsafe std.dx* StudyIteratorIncrement(std.dx* h)
+	internal static unsafe std.StudyConstIterator* StudyIteratorIncrement(std.StudyConstIterator* h)
 	{
 		*(int*)h = *(int*)h + 4;
 		return h;
 	}
 
-	internal static unsafe StudyInfo** StudyIteratorValue(std.dx* h)
+	internal static unsafe StudyInfo** StudyIteratorValue(std.StudyConstIterator* h)
 	{
 		return *(StudyInfo***)h;
 	}
 
-	internal static unsafe std.dy* StudyIteratorIncrement(std.dy* h)
+	internal static unsafe std.StudyIterator* StudyIteratorIncrement(std.StudyIterator* h)
 	{
 		*(int*)h = *(int*)h + 4;
 		return h;
 	}
 
-	internal static unsafe StudyInfo** StudyIteratorValue(std.dy* h)
+	internal static unsafe StudyInfo** StudyIteratorValue(std.StudyIterator* h)
 	{
 		return *(StudyInfo***)h;
 	}
 
-	internal static unsafe std.dx* StudyVectorEnd(std.StudyVector* h, std.dx* n)
+	internal static unsafe std.StudyConstIterator* StudyVectorEnd(std.StudyVector* h, std.StudyConstIterator* n)
 	{
 		*(int*)n = *(int*)((byte*)h + 4);
 		return n;
 	}
 
-	internal static unsafe std.dy* StudyVectorEnd(std.StudyVector* h, std.dy* n)
+	internal static unsafe std.StudyIterator* StudyVectorEnd(std.StudyVector* h, std.StudyIterator* n)
 	{
 		*(int*)n = *(int*)((byte*)h + 4);
 		return n;
 	}
 
-	internal static unsafe std.dx* StudyVectorBegin(std.StudyVector* h, std.dx* n)
+	internal static unsafe std.StudyConstIterator* StudyVectorBegin(std.StudyVector* h, std.StudyConstIterator* n)
 	{
 		*(int*)n = *(int*)h;
 		return n;
 	}
 
-	internal static unsafe std.dy* StudyVectorBegin(std.StudyVector* h, std.dy* n)
+	internal static unsafe std.StudyIterator* StudyVectorBegin(std.StudyVector* h, std.StudyIterator* n)
 	{
 		*(int*)n = *(int*)h;
 		return n;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool StudyIteratorEqual(std.dx* h, std.dx* _Right)
+	internal static unsafe bool StudyIteratorEqual(std.StudyConstIterator* h, std.StudyConstIterator* _Right)
 	{
 		return *(int*)h == *(int*)_Right;
 	}
 
-	internal static unsafe std.dx* InitStudyIterator(std.dx* h, StudyInfo** _Parg, std._Container_base0* _Pvector)
+	internal static unsafe std.StudyConstIterator* InitStudyIterator(std.StudyConstIterator* h, StudyInfo** _Parg, std._Container_base0* _Pvector)
 	{
 		*(StudyInfo***)h = _Parg;
 		return h;
 	}
 
-	internal static unsafe std.dy* InitStudyIterator(std.dy* h, StudyInfo** _Parg, std._Container_base0* _Pvector)
+	internal static unsafe std.StudyIterator* InitStudyIterator(std.StudyIterator* h, StudyInfo** _Parg, std._Container_base0* _Pvector)
 	{
 		*(StudyInfo***)h = _Parg;
 		return h;
@@ -1007,7 +1007,7 @@ internal partial class Module1
 		return (std.dg*)h;
 	}
 
-	internal static unsafe void VerifyStudyRange(std.dx* h, std.dx* A_0)
+	internal static unsafe void VerifyStudyRange(std.StudyConstIterator* h, std.StudyConstIterator* A_0)
 	{
 	}
 
@@ -1654,29 +1654,29 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool MapIteratorEqual(std.ay* h, std.ay* _Right)
+	internal static unsafe bool MapIteratorEqual(std.MapConstIterator* h, std.MapConstIterator* _Right)
 	{
 		return *(int*)h == *(int*)_Right;
 	}
 
-	internal static unsafe std.gm* GetMapHead(std.be* h, std.gm* n)
+	internal static unsafe std.MapIterator* GetMapHead(std.Map* h, std.MapIterator* n)
 	{
 		*(int*)n = *(int*)h;
 		return n;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool TreeIteratorNotEqual(std.av* h, std.av* _Right)
+	internal static unsafe bool TreeIteratorNotEqual(std.TreeConstIterator* h, std.TreeConstIterator* _Right)
 	{
 		return *(int*)h != *(int*)_Right;
 	}
 
-	internal static unsafe uint GetTreeSize(std.az* h)
+	internal static unsafe uint GetTreeSize(std.Tree* h)
 	{
 		return (uint)(*(int*)((byte*)h + 4));
 	}
 
-	internal static unsafe std.au* GetTreeHead(std.az* h, std.au* n)
+	internal static unsafe std.TreeIterator* GetTreeHead(std.Tree* h, std.TreeIterator* n)
 	{
 		*(int*)n = *(int*)h;
 		return n;
@@ -1684,7 +1684,7 @@ internal partial class Module1
 
 	internal static unsafe std.ga* AssignPlotMap(std.ga* h, std.ga* _Right)
 	{
-		AssignTree((std.az*)h, (std.az*)_Right);
+		AssignTree((std.Tree*)h, (std.Tree*)_Right);
 		return h;
 	}
 
@@ -1803,7 +1803,7 @@ internal partial class Module1
 		return *(std.MapNode**)h;
 	}
 
-	internal static unsafe std.gm* InitMapIterator(std.gm* h, std.MapNode* _Pnode, std.kj* _Plist)
+	internal static unsafe std.MapIterator* InitMapIterator(std.MapIterator* h, std.MapNode* _Pnode, std.kj* _Plist)
 	{
 		*(std.MapNode**)h = _Pnode;
 		return h;
@@ -1825,14 +1825,14 @@ internal partial class Module1
 		DeallocateAligned(*(void**)h, 1u, 44u);
 	}
 
-	internal static unsafe std.au* InitTreeIterator(std.au* h, std.TreeNode* _Pnode, std.kq* _Plist)
+	internal static unsafe std.TreeIterator* InitTreeIterator(std.TreeIterator* h, std.TreeNode* _Pnode, std.kq* _Plist)
 	{
 		*(std.TreeNode**)h = _Pnode;
 		return h;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool TreeIteratorEqual(std.av* h, std.av* _Right)
+	internal static unsafe bool TreeIteratorEqual(std.TreeConstIterator* h, std.TreeConstIterator* _Right)
 	{
 		return *(int*)h == *(int*)_Right;
 	}
@@ -1858,23 +1858,23 @@ internal partial class Module1
 		DeallocateAligned(*(void**)h, 1u, 184u);
 	}
 
-	internal static unsafe std.TreeNode** GetTreeHeadValue(std.az* h)
+	internal static unsafe std.TreeNode** GetTreeHeadValue(std.Tree* h)
 	{
 		return *(std.TreeNode***)h;
 	}
 
-	internal static unsafe std.az* AssignTree(std.az* h, std.az* _Right)
+	internal static unsafe std.Tree* AssignTree(std.Tree* h, std.Tree* _Right)
 	{
 		if ((nint)h != (nint)_Right)
 		{
 			ClearTree(h);
-			std.az._Copy_tag tag = default;
+			std.Tree._Copy_tag tag = default;
 			CopyTree(h, _Right, tag);
 		}
 		return h;
 	}
 
-	internal static unsafe std.az* InitTree(std.az* h, std.kt* _Parg)
+	internal static unsafe std.Tree* InitTree(std.Tree* h, std.kt* _Parg)
 	{
 		*(int*)h = 0;
 		*(int*)((byte*)h + 4) = 0;
@@ -1952,7 +1952,7 @@ internal partial class Module1
 		return (std.kj*)h;
 	}
 
-	internal static unsafe std.ay* InitMapConstIterator(std.ay* h, std.MapNode* _Pnode, std.kj* _Plist)
+	internal static unsafe std.MapConstIterator* InitMapConstIterator(std.MapConstIterator* h, std.MapNode* _Pnode, std.kj* _Plist)
 	{
 		*(std.MapNode**)h = _Pnode;
 		return h;
@@ -1978,13 +1978,13 @@ internal partial class Module1
 		return (std.kq*)h;
 	}
 
-	internal static unsafe std.av* TreeIteratorIncrement(std.av* h)
+	internal static unsafe std.TreeConstIterator* TreeIteratorIncrement(std.TreeConstIterator* h)
 	{
 		AdvanceTreeIterator((std.mg*)h);
 		return h;
 	}
 
-	internal static unsafe std.av* InitTreeConstIterator(std.av* h, std.TreeNode* _Pnode, std.kq* _Plist)
+	internal static unsafe std.TreeConstIterator* InitTreeConstIterator(std.TreeConstIterator* h, std.TreeNode* _Pnode, std.kq* _Plist)
 	{
 		*(std.TreeNode**)h = _Pnode;
 		return h;
@@ -2114,7 +2114,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool MapIteratorNotEqual(std.ay* h, std.ay* _Right)
+	internal static unsafe bool MapIteratorNotEqual(std.MapConstIterator* h, std.MapConstIterator* _Right)
 	{
 		return *(int*)h != *(int*)_Right;
 	}
@@ -2154,7 +2154,7 @@ internal partial class Module1
 		return (std.MapNode**)_Pnode;
 	}
 
-	internal static unsafe std.MapNode** GetMapHeadValue(std.be* h)
+	internal static unsafe std.MapNode** GetMapHeadValue(std.Map* h)
 	{
 		return *(std.MapNode***)h;
 	}
@@ -2250,12 +2250,12 @@ internal partial class Module1
 		return (sbyte*)((byte*)_Pnode + 12);
 	}
 
-	internal static unsafe std.TreeNode** GetTreeRootPtr(std.az* h)
+	internal static unsafe std.TreeNode** GetTreeRootPtr(std.Tree* h)
 	{
 		return (std.TreeNode**)(*(byte**)h + 4);
 	}
 
-	internal static unsafe std.TreeNode** GetTreeRightmostPtr(std.az* h)
+	internal static unsafe std.TreeNode** GetTreeRightmostPtr(std.Tree* h)
 	{
 		return (std.TreeNode**)(*(byte**)h + 8);
 	}
@@ -2265,7 +2265,7 @@ internal partial class Module1
 	/// children. A node is a leaf marker when the byte at +13 is non-zero. Each node's plot data at
 	/// +20 is destroyed before its 184-byte block is freed.
 	/// </summary>
-	internal static unsafe void EraseTree(std.az* h, std.TreeNode* _Rootnode)
+	internal static unsafe void EraseTree(std.Tree* h, std.TreeNode* _Rootnode)
 	{
 		std.TreeNode* node = _Rootnode;
 		if (*(sbyte*)((byte*)_Rootnode + 13) == 0)
@@ -2319,7 +2319,7 @@ internal partial class Module1
 		return (std.mf*)h;
 	}
 
-	internal static unsafe std.ay* MapIteratorIncrement(std.ay* h)
+	internal static unsafe std.MapConstIterator* MapIteratorIncrement(std.MapConstIterator* h)
 	{
 		AdvanceMapIterator((std.kh*)h);
 		return h;
@@ -2365,12 +2365,12 @@ internal partial class Module1
 		return (sbyte*)((byte*)_Pnode + 12);
 	}
 
-	internal static unsafe std.MapNode** GetMapRootPtr(std.be* h)
+	internal static unsafe std.MapNode** GetMapRootPtr(std.Map* h)
 	{
 		return (std.MapNode**)(*(byte**)h + 4);
 	}
 
-	internal static unsafe std.MapNode** GetMapRightmostPtr(std.be* h)
+	internal static unsafe std.MapNode** GetMapRightmostPtr(std.Map* h)
 	{
 		return (std.MapNode**)(*(byte**)h + 8);
 	}
@@ -2960,7 +2960,7 @@ internal partial class Module1
 		return true;
 	}
 
-	internal static unsafe std.TreeNode* CopyTreeNode(std.az* h, std.go* _Val, std.az._Copy_tag __unnamed001, std.bb __unnamed002)
+	internal static unsafe std.TreeNode* CopyTreeNode(std.Tree* h, std.go* _Val, std.Tree._Copy_tag __unnamed001, std.bb __unnamed002)
 	{
 		return CreateTreeNode((std.kr*)h, _Val);
 	}
@@ -3075,7 +3075,7 @@ internal partial class Module1
 		return h;
 	}
 
-	internal static unsafe std.kl* GetMapScaryFrom(std.be* h, std.kl* n)
+	internal static unsafe std.kl* GetMapScaryFrom(std.Map* h, std.kl* n)
 	{
 		return n;
 	}
@@ -3123,7 +3123,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal static unsafe uint GetMapSize(std.be* h)
+	internal static unsafe uint GetMapSize(std.Map* h)
 	{
 		return (uint)(*(int*)((byte*)h + 4));
 	}
@@ -3194,7 +3194,7 @@ internal partial class Module1
 		return h;
 	}
 
-	internal static unsafe std.MapNode* CopyMapNode(std.be* h, std.lk* _Val, std.be._Copy_tag __unnamed001, std.bb __unnamed002)
+	internal static unsafe std.MapNode* CopyMapNode(std.Map* h, std.lk* _Val, std.Map._Copy_tag __unnamed001, std.bb __unnamed002)
 	{
 		return CreateMapNode((std.kk*)h, _Val);
 	}
@@ -3356,41 +3356,41 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool InputIteratorNotEqual(std.xz* h, std.xz* _Right)
+	internal static unsafe bool InputIteratorNotEqual(std.InputConstIterator* h, std.InputConstIterator* _Right)
 	{
 		return *(int*)h != *(int*)_Right;
 	}
 
-	internal static unsafe std.xz* InputIteratorIncrement(std.xz* h)
+	internal static unsafe std.InputConstIterator* InputIteratorIncrement(std.InputConstIterator* h)
 	{
 		*(int*)h = *(int*)h + 4;
 		return h;
 	}
 
-	internal static unsafe InputInfo** InputIteratorValue(std.xz* h)
+	internal static unsafe InputInfo** InputIteratorValue(std.InputConstIterator* h)
 	{
 		return *(InputInfo***)h;
 	}
 
-	internal static unsafe std.xz* InputVectorEnd(std.InputVector* h, std.xz* n)
+	internal static unsafe std.InputConstIterator* InputVectorEnd(std.InputVector* h, std.InputConstIterator* n)
 	{
 		*(int*)n = *(int*)((byte*)h + 4);
 		return n;
 	}
 
-	internal static unsafe std.xz* InputVectorBegin(std.InputVector* h, std.xz* n)
+	internal static unsafe std.InputConstIterator* InputVectorBegin(std.InputVector* h, std.InputConstIterator* n)
 	{
 		*(int*)n = *(int*)h;
 		return n;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool InputIteratorEqual(std.xz* h, std.xz* _Right)
+	internal static unsafe bool InputIteratorEqual(std.InputConstIterator* h, std.InputConstIterator* _Right)
 	{
 		return *(int*)h == *(int*)_Right;
 	}
 
-	internal static unsafe std.xz* InitInputIterator(std.xz* h, InputInfo** _Parg, std._Container_base0* _Pvector)
+	internal static unsafe std.InputConstIterator* InitInputIterator(std.InputConstIterator* h, InputInfo** _Parg, std._Container_base0* _Pvector)
 	{
 		*(InputInfo***)h = _Parg;
 		return h;
@@ -3416,7 +3416,7 @@ internal partial class Module1
 		return (std.de*)h;
 	}
 
-	internal static unsafe void VerifyInputRange(std.xz* h, std.xz* A_0)
+	internal static unsafe void VerifyInputRange(std.InputConstIterator* h, std.InputConstIterator* A_0)
 	{
 	}
 
@@ -4244,31 +4244,31 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool StringIteratorEqual(std.ma* h, std.ma* _Right)
+	internal static unsafe bool StringIteratorEqual(std.StringConstIterator* h, std.StringConstIterator* _Right)
 	{
 		return *(int*)h == *(int*)_Right;
 	}
 
-	internal static unsafe int StringIteratorDistance(std.ma* h, std.ma* _Right)
+	internal static unsafe int StringIteratorDistance(std.StringConstIterator* h, std.StringConstIterator* _Right)
 	{
 		return *(int*)h - *(int*)_Right >> 1;
 	}
 
-	internal static unsafe int StringIteratorDistance(std.at* h, std.ma* _Right)
+	internal static unsafe int StringIteratorDistance(std.StringIterator* h, std.StringConstIterator* _Right)
 	{
 		return *(int*)h - *(int*)_Right >> 1;
 	}
 
-	internal static unsafe char* GetStringIteratorPtr(std.at* h)
+	internal static unsafe char* GetStringIteratorPtr(std.StringIterator* h)
 	{
 		return *(char**)h;
 	}
 
-	internal static unsafe void VerifyStringIteratorRange(std.ma* h, std.ma* A_0)
+	internal static unsafe void VerifyStringIteratorRange(std.StringConstIterator* h, std.StringConstIterator* A_0)
 	{
 	}
 
-	internal static unsafe char* GetStringIteratorPtr(std.ma* h)
+	internal static unsafe char* GetStringIteratorPtr(std.StringConstIterator* h)
 	{
 		return *(char**)h;
 	}
@@ -4469,7 +4469,7 @@ internal partial class Module1
 	/// <summary>
 	/// The data pointer is chosen from the capacity in the same way as in SetStringSize.
 	/// </summary>
-	internal static unsafe std.at* StringBegin(std.WideString* h, std.at* n)
+	internal static unsafe std.StringIterator* StringBegin(std.WideString* h, std.StringIterator* n)
 	{
 		char* data;
 		if (8u <= (uint)(*(int*)((byte*)h + 20)))
@@ -4484,13 +4484,13 @@ internal partial class Module1
 		return n;
 	}
 
-	internal static unsafe std.ma* InitStringConstIterator(std.ma* h, char* _Parg, std._Container_base0* _Pstring)
+	internal static unsafe std.StringConstIterator* InitStringConstIterator(std.StringConstIterator* h, char* _Parg, std._Container_base0* _Pstring)
 	{
 		*(char**)h = _Parg;
 		return h;
 	}
 
-	internal static unsafe std.at* InitStringIterator(std.at* h, char* _Parg, std._Container_base0* _Pstring)
+	internal static unsafe std.StringIterator* InitStringIterator(std.StringIterator* h, char* _Parg, std._Container_base0* _Pstring)
 	{
 		*(char**)h = _Parg;
 		return h;
@@ -4514,7 +4514,7 @@ internal partial class Module1
 	/// <summary>
 	/// The end is the data pointer plus size * 2 bytes, which is the position of the terminator.
 	/// </summary>
-	internal static unsafe std.at* StringEnd(std.WideString* h, std.at* n)
+	internal static unsafe std.StringIterator* StringEnd(std.WideString* h, std.StringIterator* n)
 	{
 		char* data;
 		if (8u <= (uint)(*(int*)((byte*)h + 20)))
@@ -4609,8 +4609,8 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool StringsEqual(std.WideString* _Left, std.WideString* _Right)
 	{
-		std.at left;
-		std.at right;
+		std.StringIterator left;
+		std.StringIterator right;
 		return CompareWideStrings(GetStringIteratorPtr(StringBegin(_Left, &left)), (uint)(*(int*)((byte*)_Left + 16)), GetStringIteratorPtr(StringBegin(_Right, &right)), (uint)(*(int*)((byte*)_Right + 16))) == 0;
 	}
 

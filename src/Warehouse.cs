@@ -193,7 +193,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe StudyInfo* FindStudy(std.StudyVector* h, char* name)
 	{
-		std.at begin = default;
+		std.StringIterator begin = default;
 		for (uint i = 0; i < GetStudyCount(h); i++)
 		{
 			std.WideString* studyName = (std.WideString*)GetStudyAt(h, i);

@@ -571,7 +571,7 @@ internal partial class Module1
 	/// <summary>
 	/// Frees every node and leaves the empty tree: the head linked to itself and size 0.
 	/// </summary>
-	internal static unsafe void ClearTree(std.az* h)
+	internal static unsafe void ClearTree(std.Tree* h)
 	{
 		std.TreeNode* head = (std.TreeNode*)(*(int*)h);
 		EraseTree(h, (std.TreeNode*)(*(int*)((byte*)head + 4)));
@@ -585,7 +585,7 @@ internal partial class Module1
 	/// Copies _Right's nodes, their values and colours, under h's head, which must hold an empty
 	/// tree. A copy that fails frees what it has made.
 	/// </summary>
-	internal static unsafe void CopyTree(std.az* h, std.az* _Right, std.az._Copy_tag __unnamed000)
+	internal static unsafe void CopyTree(std.Tree* h, std.Tree* _Right, std.Tree._Copy_tag __unnamed000)
 	{
 		std.TreeNode* head = (std.TreeNode*)(*(int*)h);
 		std.TreeNode* root = CopyNodes(h, head, (std.TreeNode*)(*(int*)((byte*)(*(int*)_Right) + 4)), head);
@@ -607,7 +607,7 @@ internal partial class Module1
 		*(int*)head = (int)leftmost;
 		*(int*)((byte*)head + 8) = (int)rightmost;
 
-		static std.TreeNode* CopyNodes(std.az* h, std.TreeNode* head, std.TreeNode* node, std.TreeNode* parent)
+		static std.TreeNode* CopyNodes(std.Tree* h, std.TreeNode* head, std.TreeNode* node, std.TreeNode* parent)
 		{
 			if (*(sbyte*)((byte*)node + 13) != 0)
 			{

@@ -222,47 +222,47 @@ namespace std
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct dx
+	internal struct StudyConstIterator
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct dy
+	internal struct StudyIterator
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct xz
+	internal struct InputConstIterator
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct at
+	internal struct StringIterator
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct ma
+	internal struct StringConstIterator
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct au
+	internal struct TreeIterator
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct av
+	internal struct TreeConstIterator
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct ay
+	internal struct MapConstIterator
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct gm
+	internal struct MapIterator
 	{
 	}
 
@@ -277,7 +277,7 @@ namespace std
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct az
+	internal struct Tree
 	{
 		internal struct _Copy_tag
 		{
@@ -285,7 +285,7 @@ namespace std
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct be
+	internal struct Map
 	{
 		internal struct _Copy_tag
 		{

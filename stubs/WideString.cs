@@ -28,7 +28,7 @@ internal partial class Module1
 	internal static unsafe char* GrowString(std.WideString* h, uint _Newsize)
 	{
 		uint capacity = (uint)(*(int*)((byte*)h + 20));
-		std.at begin = default;
+		std.StringIterator begin = default;
 		if (capacity < _Newsize)
 		{
 			if (_Newsize > MaxStringSize(h))
@@ -62,7 +62,7 @@ internal partial class Module1
 			throw new ArgumentOutOfRangeException("_Roff", "invalid string position");
 		}
 		uint count = ClampSuffixSize(_Right, _Roff, _Count);
-		std.at source = default;
+		std.StringIterator source = default;
 		char* from = GetStringIteratorPtr(StringBegin(_Right, &source)) + _Roff;
 		if ((nint)h == (nint)_Right)
 		{
@@ -82,7 +82,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe std.WideString* AssignString(std.WideString* h, char* _Ptr, uint _Count)
 	{
-		std.at begin = default;
+		std.StringIterator begin = default;
 		if (IsInsideString(h, _Ptr))
 		{
 			return AssignString(h, h, (uint)(_Ptr - GetStringIteratorPtr(StringBegin(h, &begin))), _Count);

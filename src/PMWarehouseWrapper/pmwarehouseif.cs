@@ -128,7 +128,7 @@ namespace PMWarehouseWrapper
 
         internal static unsafe string GetString(std.WideString* pString)
         {
-            std.at begin = default;
+            std.StringIterator begin = default;
             return new string(Module1.GetStringIteratorPtr(Module1.StringBegin(pString, &begin)), 0, (int)*Module1.GetStringSizePtr((std.dt*)pString));
         }
 
